@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class BossModeBlocks : MonoBehaviour {
+	public GameObject[] bossBlocks;
+	public CameraMovement cameraMovement;
+	public Boss2Movement boss2Movement;
+	// Use this for initialization
+	void Start () {
+		bossBlocks = GameObject.FindGameObjectsWithTag ("BW");
+		cameraMovement = GameObject.Find ("Main Camera").GetComponent<CameraMovement> ();
+		DisableBlocks ();
+		if (Application.loadedLevelName == "Jog") {
+			boss2Movement = GameObject.FindGameObjectWithTag ("Boss2").GetComponent<Boss2Movement> ();
+		}
+	}
+
+	public void DisableBlocks () {
+		foreach (GameObject bossBlocks2 in bossBlocks) {
+			bossBlocks2.SetActive (false);
+		}
+	}
+	void OnTriggerEnter2D (Collider2D col) {
+		if (col.CompareTag ("Player")) {
+			boss2Movement.UniversalStopMovement = false;
+			CameraMovement.bossMode = true;
+			foreach (GameObject bossBlocks2 in bossBlocks) {
+				bossBlocks2.SetActive (true);
+			}
+		}
+	}
+}
