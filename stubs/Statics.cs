@@ -1,0 +1,102 @@
+// Stand-in for Unity's static services (UnityEngine: Time, Input, KeyCode, Application, Screen, PlayerPrefs,
+// Debug). Unity is the host and is not rebuilt: these hold what the host's loop sets and what the scripts ask.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static float scale = 1f;
+        public static float deltaTime { get; internal set; }
+        public static float fixedDeltaTime = 0.02f;
+        public static float time { get; internal set; }
+        public static float timeScale { get { return scale; } set { scale = value; } }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, C = 99, D = 100, S = 115, W = 119, X = 120, Z = 122,
+        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
+    }
+
+    public static class Input
+    {
+        internal static readonly HashSet<KeyCode> pendingDown = new HashSet<KeyCode>(), pendingUp = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        internal static Vector3 mouse;
+
+        internal static void NextFrame()
+        {
+            down.Clear(); up.Clear();
+            foreach (KeyCode k in pendingDown) if (held.Add(k)) down.Add(k);
+            foreach (KeyCode k in pendingUp) if (held.Remove(k)) up.Add(k);
+            pendingDown.Clear(); pendingUp.Clear();
+        }
+
+        internal static void Clear() { held.Clear(); down.Clear(); up.Clear(); pendingDown.Clear(); pendingUp.Clear(); }
+
+        public static bool GetKey(KeyCode key) { return held.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
+        public static Vector3 mousePosition { get { return mouse; } }
+
+        public static float GetAxisRaw(string axis)
+        {
+            if (axis == "Horizontal") return Pair(KeyCode.RightArrow, KeyCode.D, KeyCode.LeftArrow, KeyCode.A);
+            if (axis == "Vertical") return Pair(KeyCode.UpArrow, KeyCode.W, KeyCode.DownArrow, KeyCode.S);
+            throw new ArgumentException("Input Axis " + axis + " is not setup.");
+        }
+        public static float GetAxis(string axis) { return GetAxisRaw(axis); }
+
+        static float Pair(KeyCode plus, KeyCode plus2, KeyCode minus, KeyCode minus2)
+        {
+            float v = 0;
+            if (held.Contains(plus) || held.Contains(plus2)) v += 1;
+            if (held.Contains(minus) || held.Contains(minus2)) v -= 1;
+            return v;
+        }
+    }
+
+    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
+
+    public static class Application
+    {
+        internal static string levelName = "";
+        public static bool quitRequested { get; private set; }
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
+        public static string loadedLevelName { get { return levelName; } }
+        public static int loadedLevel { get { return Host.LevelIndex(levelName); } }
+        public static void LoadLevel(string name) { Host.LoadLevel(name); }
+        public static void LoadLevel(int index) { Host.LoadLevel(Host.LevelName(index)); }
+        public static void Quit() { quitRequested = true; }
+    }
+
+    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+
+    public static class Screen
+    {
+        public static int width = 1280, height = 720;
+        public static ScreenOrientation orientation { get; set; }
+        public static bool autorotateToPortrait { get; set; }
+        public static bool autorotateToPortraitUpsideDown { get; set; }
+    }
+
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue) { int v; return ints.TryGetValue(key, out v) ? v : defaultValue; }
+        public static void SetInt(string key, int value) { ints[key] = value; }
+        public static void DeleteAll() { ints.Clear(); }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) { Console.Error.WriteLine(message); }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+    }
+}
