@@ -24,28 +24,47 @@ namespace UnityEngine
             if (moving) { moving = false; position = target; return; }
             if (isKinematic) return;
             velocity += new Vector2(0, -9.81f) * gravityScale * dt;
-            Vector2 from = position;
-            position = from + velocity * dt;
-            if (velocity.y > 0) return;
+            Vector2 move = velocity * dt;
+            position = position + move;
             foreach (BoxCollider2D own in gameObject.GetComponents<BoxCollider2D>())
             {
                 if (!own.enabled || own.isTrigger) continue;
-                Rect b = own.Box();
-                float before = b.yMin - (position.y - from.y);
-                float top = float.NegativeInfinity;
-                foreach (BoxCollider2D s in solids)
-                {
-                    if (s.Body() == this) continue;
-                    Rect r = s.Box();
-                    if (r.xMax <= b.xMin || r.xMin >= b.xMax) continue;
-                    if (r.yMax <= before + 0.05f && r.yMax >= b.yMin && r.yMax > top) top = r.yMax;
-                }
-                if (top > float.NegativeInfinity)
-                {
-                    position = new Vector2(position.x, position.y + top - b.yMin);
-                    velocity = new Vector2(velocity.x, 0);
-                    return;
-                }
+                if (move.y <= 0) Land(own, move.y, solids);
+                PushOut(own, solids);
+            }
+        }
+
+        // a body that moves down onto a solid stops on its top
+        void Land(BoxCollider2D own, float dy, List<BoxCollider2D> solids)
+        {
+            Rect b = own.Box();
+            float before = b.yMin - dy, top = float.NegativeInfinity;
+            foreach (BoxCollider2D s in solids)
+            {
+                if (s.Body() == this) continue;
+                Rect r = s.Box();
+                if (r.xMax <= b.xMin || r.xMin >= b.xMax) continue;
+                if (r.yMax <= before + 0.05f && r.yMax >= b.yMin && r.yMax > top) top = r.yMax;
+            }
+            if (top == float.NegativeInfinity) return;
+            position = new Vector2(position.x, position.y + top - b.yMin);
+            velocity = new Vector2(velocity.x, 0);
+        }
+
+        // a body that has come into a solid (moved by its velocity or by its transform) is pushed out the
+        // shortest way: sideways off a wall, or up onto a top
+        void PushOut(BoxCollider2D own, List<BoxCollider2D> solids)
+        {
+            foreach (BoxCollider2D s in solids)
+            {
+                if (s.Body() == this) continue;
+                Rect b = own.Box(), r = s.Box();
+                float left = b.xMax - r.xMin, right = r.xMax - b.xMin, up = r.yMax - b.yMin;
+                float overlapX = Math.Min(left, right), overlapY = Math.Min(up, b.yMax - r.yMin);
+                if (overlapX <= 0.1f || overlapY <= 0.1f) continue;
+                if (up <= overlapX) { position = new Vector2(position.x, position.y + up); if (velocity.y < 0) velocity = new Vector2(velocity.x, 0); }
+                else if (left < right) { position = new Vector2(position.x - left, position.y); if (velocity.x > 0) velocity = new Vector2(0, velocity.y); }
+                else { position = new Vector2(position.x + right, position.y); if (velocity.x < 0) velocity = new Vector2(0, velocity.y); }
             }
         }
     }
