@@ -35,8 +35,8 @@ namespace UnityEngine
             finally { makingPrefab = false; }
         }
 
-        public static void Press(KeyCode key) { Input.pendingDown.Add(key); }
-        public static void Release(KeyCode key) { Input.pendingUp.Add(key); }
+        public static void Press(KeyCode key) { Input.pending.Add(new KeyValuePair<KeyCode, bool>(key, true)); }
+        public static void Release(KeyCode key) { Input.pending.Add(new KeyValuePair<KeyCode, bool>(key, false)); }
         public static void Tap(KeyCode key) { Press(key); Step(); Release(key); }
 
         public static void Run(float seconds)

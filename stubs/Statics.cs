@@ -24,19 +24,23 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static readonly HashSet<KeyCode> pendingDown = new HashSet<KeyCode>(), pendingUp = new HashSet<KeyCode>();
+        // the host's presses (true) and releases (false), in the order it fed them
+        internal static readonly List<KeyValuePair<KeyCode, bool>> pending = new List<KeyValuePair<KeyCode, bool>>();
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         internal static Vector3 mouse;
 
         internal static void NextFrame()
         {
             down.Clear(); up.Clear();
-            foreach (KeyCode k in pendingDown) if (held.Add(k)) down.Add(k);
-            foreach (KeyCode k in pendingUp) if (held.Remove(k)) up.Add(k);
-            pendingDown.Clear(); pendingUp.Clear();
+            foreach (KeyValuePair<KeyCode, bool> e in pending)
+            {
+                if (e.Value && held.Add(e.Key)) down.Add(e.Key);
+                if (!e.Value && held.Remove(e.Key)) up.Add(e.Key);
+            }
+            pending.Clear();
         }
 
-        internal static void Clear() { held.Clear(); down.Clear(); up.Clear(); pendingDown.Clear(); pendingUp.Clear(); }
+        internal static void Clear() { held.Clear(); down.Clear(); up.Clear(); pending.Clear(); }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
