@@ -38,5 +38,6 @@ public static partial class Scenes
         EventManager em = events.AddComponent<EventManager>();
         em.start1Picutre = star1Picture;
         em.star2Picture = star2Picture;
+        MenuHelpers(c);
     }
 }

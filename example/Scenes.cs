@@ -323,6 +323,7 @@ public static partial class Scenes
     static void BuildMarathonEnd()
     {
         GameObject events = Level("marathonEnd"); // GameManager's blocks12/34 and secondEnemies stay empty until its enemies come
+        MarathonEndFlow(events);
         MarathonEndBosses(events);
     }
 

@@ -71,6 +71,9 @@ public class menuButtons : MonoBehaviour {
             Debug.Log("SavedApplyed");
             PlayerPrefs.SetInt("Timelvl1Sec", 70);
             PlayerPrefs.SetInt("Timelvl2Sec", 70);
+            PlayerPrefs.SetInt("Timelvl3Sec", 70);
+            PlayerPrefs.SetInt("Timelvl4Sec", 70);
+            PlayerPrefs.SetInt("Timelvl5Sec", 70);
 
             PlayerPrefs.SetInt("save1Stop", 1);
         }
