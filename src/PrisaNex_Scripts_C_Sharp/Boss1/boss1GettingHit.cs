@@ -83,7 +83,6 @@ public class boss1GettingHit : MonoBehaviour {
 
     public void BreakCombo()
     {
-        comboBreakCantGetHit = true;
         boss1Movement.UniversalStopMovement = true;
         boss1Movement.UniversalStopChoosingSystem = true;
         animator.SetBool("Attack3B", false);
@@ -95,6 +94,7 @@ public class boss1GettingHit : MonoBehaviour {
         moveBackHit1 = false;
         moveBackHit1Timer = 0.5f;
         boss1Movement.BreakCombo();
+        comboBreakCantGetHit = true;
     }
 
     public void Dead()
