@@ -201,4 +201,54 @@ public class Boss12Tests
         Strike();
         Assert.Equal(broken, boss1Hit.curHealth == health);
     }
+
+    [Fact]
+    public void Boss1BreaksDownAtFortyOnTheGroundFor6SecondsThen2()
+    {
+        Boss1Close(true);
+        Sprite red = GameObject.Find("hbRed").GetComponent<Image>().sprite;
+        Assert.NotEqual(red, boss1Hit.hbObject.GetComponent<Image>().sprite);
+        foreach (float seconds in new float[] { 6f, 2f })
+        {
+            boss1Hit.bossBreakLimit = 39;            // as after some twenty hits
+            Strike();
+            Assert.True(boss1Hit.BreakDownMode && boss1Hit.moveBackHit1 && boss1.animator.GetBool("Hit1B"));
+            Assert.True(boss1.UniversalStopMovement);
+            float x = boss1.transform.position.x;
+            Host.Run(0.6f);
+            Assert.True(boss1.transform.position.x > x + 10f);               // knocked back
+            Assert.True(boss1.animator.GetBool("BreakMode") && boss1.smoke.isPlaying);
+            Host.Run(seconds - 1.2f);                 // (the hit that broke it took off 0.3 s)
+            Assert.True(boss1.animator.GetBool("BreakMode"));
+            Host.Run(0.5f);
+            Assert.False(boss1.animator.GetBool("BreakMode"));
+            Assert.Equal(red, boss1Hit.hbObject.GetComponent<Image>().sprite);
+            MoveX(boss1.gameObject, player.transform.position.x + 6f);        // back from the wall
+            boss1.SendMessage("AnimationBAttacksLoop");                       // the getting-up clip ends
+            Host.Step();
+            Assert.True(boss1.attack3Mode);                                   // back in the fight
+        }
+    }
+
+    [Fact]
+    public void Boss1DiesAtZeroHealthAndTheFlagComesUp()
+    {
+        Boss1Close(true);
+        GameObject flag = Play.Find<GameManager>("Events").win;
+        Image bar = boss1Hit.hbObject.GetComponent<Image>();
+        Assert.True(bar.enabled);
+        boss1Hit.curHealth = 1;                      // as after the fight's many hits
+        Strike();
+        Assert.True(boss1Hit.dead);
+        Assert.Equal(0.3f, Time.timeScale);
+        Assert.True(boss1.smoke.isPlaying);
+        Assert.False(CameraMovement.bossMode);
+        Assert.False(bar.enabled || boss1.enabled);
+        Host.Run(5f);                                // 1.5 s of slow time
+        Assert.False(flag.activeSelf);
+        Host.Run(0.5f);
+        Assert.True(flag.activeSelf);
+        Assert.Equal(1.7f, Time.timeScale);
+        Assert.False(boss1Hit.enabled);
+    }
 }
