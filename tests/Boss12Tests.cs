@@ -6,6 +6,8 @@ using Xunit;
 // would send them, and the odd placement of player or boss where the fight would bring them.
 public class Boss12Tests
 {
+    const int Boss2Layer = Scenes.Boss2Layer, Boss2Jumping = Scenes.Boss2Jumping, Boss2GroundLayer = Scenes.Boss2GroundLayer;
+
     GameObject player;
     JM jm;
     PlayerGettingHit playerHit;
@@ -83,7 +85,7 @@ public class Boss12Tests
     {
         Walk();
         Assert.True(WalkIn(194f));
-        Host.Run(0.5f);                  // the player's first second untouchable (PlayerGettingHit.canGetHit) is over
+        Host.Run(1f);                    // the player's first second untouchable (PlayerGettingHit.canGetHit) is over
         MoveX(boss1.gameObject, player.transform.position.x + gap);
         Random.seed = seed;
     }
@@ -250,5 +252,122 @@ public class Boss12Tests
         Assert.True(flag.activeSelf);
         Assert.Equal(1.7f, Time.timeScale);
         Assert.False(boss1Hit.enabled);
+    }
+
+    // ---- Boss 2 ----
+
+    Boss2Movement boss2;
+    Boss2GettingHit boss2Hit;
+
+    void Jog()
+    {
+        Load("Jog");
+        boss2 = GameObject.FindGameObjectWithTag("Boss2").GetComponent<Boss2Movement>();
+        boss2Hit = boss2.GetComponent<Boss2GettingHit>();
+    }
+
+    // the player in the arena, Boss 2 awake and `gap` to the player's right; Random seeded for its choice
+    // (at 10 to 60: seed 0 Attack3, 1 Attack2, 2 Attack4, 3 Attack1B)
+    void Boss2Arena(float gap, int seed)
+    {
+        Jog();
+        Assert.True(WalkIn(244f));
+        Host.Run(1f);
+        MoveX(boss2.gameObject, player.transform.position.x + gap);
+        Random.seed = seed;
+    }
+
+    [Fact]
+    public void Boss2ArenaWakesTheBossAndRaisesTheWalls()
+    {
+        Jog();
+        Host.Run(0.5f);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("BW"));
+        Assert.Equal(350f, boss2.transform.position.x);                      // asleep
+
+        Assert.True(WalkIn(244f));
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("BW").Length);
+        Assert.False(boss2.UniversalStopMovement);
+        Vector3 camera = GameObject.Find("Main Camera").transform.position;
+        Host.Press(KeyCode.RightArrow);
+        Host.Run(0.3f);
+        Assert.Equal(camera, GameObject.Find("Main Camera").transform.position);
+        Assert.True(boss2.transform.position.x < 349f);                     // on its way to the player
+    }
+
+    [Theory]
+    [InlineData(5f, 0, "Attack4")]
+    [InlineData(30f, 0, "Attack3")]
+    [InlineData(30f, 1, "Attack2")]
+    [InlineData(30f, 2, "Attack4")]
+    [InlineData(30f, 3, "Attack1B")]
+    [InlineData(70f, 0, "Attack3")]
+    [InlineData(100f, 0, "walk")]
+    public void Boss2ChoosesItsAttackByDistance(float gap, int seed, string choice)
+    {
+        Boss2Arena(gap, seed);
+        float x = boss2.transform.position.x;
+        Animator a = boss2.animator;
+        string[] attacks = { "Attack1B", "Attack2", "Attack3", "Attack4" };
+        Host.Run(0.25f);
+        foreach (string attack in attacks) Assert.Equal(attack == choice && gap > 10f, a.GetTrigger(attack));
+        Host.Run(0.2f);                                                      // latencyToPlayAt4 is over
+        foreach (string attack in attacks) Assert.Equal(attack == choice, a.GetTrigger(attack));
+        Assert.Equal(choice == "Attack1B", boss2.attack1Mode);
+        if (choice == "walk") Assert.InRange(boss2.transform.position.x, x - 5f, x - 4f);
+    }
+
+    // the Animator takes the triggers that its transitions use
+    void Consume(Animator a) { foreach (string t in new[] { "Attack1B", "Attack2", "Attack3", "Attack4", "Walk" }) a.ResetTrigger(t); }
+
+    [Fact]
+    public void Boss2Attack4JumpsLandsWalksAndChoosesAgain()
+    {
+        Boss2Arena(5f, 0);
+        Animator a = boss2.animator;
+        Host.Run(0.45f);
+        Assert.True(a.GetTrigger("Attack4"));
+        Consume(a);
+        boss2.SendMessage("AnimationAttack4JumpFirst");
+        Rigidbody2D body = boss2.GetComponent<Rigidbody2D>();
+        Assert.True(body.velocity.y > 0 && body.velocity.x < 0);
+        Assert.Equal(Boss2Jumping, boss2.gameObject.layer);
+        Assert.Equal(Boss2Jumping, boss2.groundChild.layer);
+        Host.Run(0.3f);
+        Assert.False(boss2.grounded);
+        boss2.SendMessage("AnimationAttack4JumpMiddle");
+        Assert.True(a.GetTrigger("GroundHit"));
+        for (int i = 0; i < 120 && !boss2.grounded; i++) Host.Step();
+        boss2.SendMessage("AnimationGroundHitLast");
+        Assert.Equal(Boss2Layer, boss2.gameObject.layer);
+        Assert.Equal(Boss2GroundLayer, boss2.groundChild.layer);
+
+        float x = boss2.transform.position.x;
+        Host.Run(0.2f);                                                      // it walks a moment
+        Assert.True(a.GetTrigger("Walk") && boss2.transform.position.x != x);
+        Host.Run(0.7f);                                                      // a walk of timeTillResetTimer's 1 s
+        Assert.False(a.GetTrigger("Attack4"));
+        Host.Run(0.5f);
+        Assert.True(a.GetTrigger("Attack4"));                                // and chooses again
+    }
+
+    [Theory]
+    [InlineData(0f, false, true)]
+    [InlineData(10f, false, false)]
+    [InlineData(0f, true, false)]
+    public void Boss2Attack2HurtsAGroundedPlayerWithin25(float playerBack, bool playerJumps, bool hurt)
+    {
+        Boss2Arena(20f, 1);
+        Host.Step();
+        Assert.True(boss2.animator.GetTrigger("Attack2"));
+        MoveX(player, player.transform.position.x - playerBack);
+        if (playerJumps) { Host.Tap(KeyCode.Space); player.SendMessage("AnimationMethodJump"); }
+        Host.Run(0.1f);
+        Transform camera = GameObject.Find("Main Camera").transform;
+        float cameraY = camera.position.y;
+        boss2.SendMessage("AnimationAttack2Bomb");
+        Assert.Equal(hurt, Hurt());
+        Assert.True(boss2.smoke.isPlaying);
+        Assert.Equal(cameraY - 0.6f, camera.position.y, 3);
     }
 }
