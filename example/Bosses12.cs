@@ -55,7 +55,7 @@ public static partial class Scenes
         hit.canGetHitTimerSaver = 0.2f;
 
         Transform b = boss.transform;
-        Obj("ballStart", b, 3f, 1f);
+        Obj("ballStart", b, 3f, 0);
         Obj("smoke", b, 0, -3.5f).AddComponent<ParticleSystem>();
         Obj("GroundCastStart", b, 0, -3.9f);
         Obj("CastStart", b, 0, 24f);      // Boss2GroundCast looks 20 down from here: the space above the boss
