@@ -15,6 +15,7 @@ public static class Layers
     public const int BossDown = 22;        // Boss1Movement.cs:382 jumping, boss1GettingHit.cs:185 knocked down; in
                                            // JM.layerMaskRayAttack: boss1GettingHit.cs:306 counts hits taken so
     public const int BossBlocksDown = 23;  // triggerBossBlocks.cs:241
+    public const int ShieldBroken = 24;    // Shield.cs:74 puts the ArmoredMan here when its shield breaks; in JM.layerMaskRayAttack
 
     public static int Mask(params int[] layers)
     {
@@ -205,7 +206,7 @@ public static partial class Scenes
         jm.jumpStrength = 40000f;           // JM.cs:147 doubles it to 80000 when fixedDeltaTime is 0.01
         jm.attackSpeed = 45f;
         jm.layerMask = Layers.Mask(Layers.Ground);
-        jm.layerMaskRayAttack = Layers.Mask(Layers.Enemy, Layers.Boss, Layers.BossDown);
+        jm.layerMaskRayAttack = Layers.Mask(Layers.Enemy, Layers.Boss, Layers.BossDown, Layers.ShieldBroken);
         jm.boxX = 2f;
         jm.boxY = 4f;
         jm.extraForceSaver = 40f;
@@ -274,6 +275,7 @@ public static partial class Scenes
         move.layerMaskGround = Layers.Mask(Layers.Ground);
         move.attack1Timer = 0.5f;
         move.randomRangeChoose = true;
+        move.canHit = true;
 
         enemy1Hit hit = e.AddComponent<enemy1Hit>();
         hit.canGetHitTimer = 0.2f;

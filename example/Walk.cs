@@ -36,6 +36,7 @@ public static partial class Scenes
         Wall("bossBlocks", 340, y0, Layers.BossBlocksDown);
         Boss1(270, y0);
         WalkFlow(events);
+        AddEnemies(events, y0);
     }
 
     // a 2 x 40 wall standing on the ground, with the MeshRenderer that triggerBossBlocks switches
