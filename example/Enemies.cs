@@ -1,5 +1,5 @@
-// "Walk"'s enemies and hazards beyond the boss arena, on their own ground (x 600 to 1600), away from the
-// player's path (start 0 .. flag 300): EnemyV3 at 700, the ArmoredMan at 900, a lone shield at 1000,
+// "Walk"'s enemies and hazards beyond the boss arena, on their own ground (x 500 to 1600, past a pit), away
+// from the player's path (start 0 .. flag 300): EnemyV3 at 520, the ArmoredMan at 900, a lone shield at 1000,
 // instantiateE1's "e1" at 1100, an axe at 1200, a saw at 1250 and the canon at 1450 aiming down-left past the
 // start of its ground. The explosions the enemies leave get their flying pieces (PCubeManager).
 using UnityEngine;
@@ -11,16 +11,16 @@ public static partial class Scenes
         ResourcesHolder res = events.GetComponent<ResourcesHolder>();
         Pieces(res.particleExplosion, "PCubeExplode");
         Pieces(res.particleExplosion2, "PCubeExplode");
-        Pieces(res.particleExplosion3, "PCubeExplode");
+        Pieces(res.particleExplosion3, "PCubeExplode2");
         Pieces(res.orangeExplosion, "PCubeExplode2");
         Pieces(res.blueExplosion, "PCubeExplode2");
 
-        GameObject ground = Obj("enemiesGround", null, 1100, y0 - 5);
+        GameObject ground = Obj("enemiesGround", null, 1050, y0 - 5);
         ground.layer = Layers.Ground;
-        Box(ground, 1000, 10, false);
+        Box(ground, 1100, 10, false);
         ground.AddComponent<softGround>();
 
-        EnemyV3(700, y0);
+        EnemyV3(520, y0);
         ArmoredMan(900, y0);
 
         GameObject shield = Obj("shieldNoHolder", null, 1000, y0 + 2);
