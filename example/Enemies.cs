@@ -1,7 +1,7 @@
 // "Walk"'s enemies and hazards beyond the boss arena, on their own ground (x 500 to 1600, past a pit), away
 // from the player's path (start 0 .. flag 300): EnemyV3 at 520, the ArmoredMan at 900, a lone shield at 1000,
-// instantiateE1's "e1" at 1100, an axe at 1200, a saw at 1250 and the canon at 1450 aiming down-left past the
-// start of its ground. The explosions the enemies leave get their flying pieces (PCubeManager).
+// instantiateE1's "e1" at 1100, an axe at 1200, a saw at 1250 and the canon at 1450, its bullets going down-left
+// into the ground before it. The explosions get their flying pieces (PCubeManager).
 using UnityEngine;
 
 public static partial class Scenes
@@ -99,8 +99,9 @@ public static partial class Scenes
         a.AddComponent<SpriteRenderer>().sprite = new Sprite("armoredMan");
         a.AddComponent<Animator>();
 
-        a.AddComponent<ArmoredManMovement>().groundMask = Layers.Mask(Layers.Ground);
-        a.GetComponent<ArmoredManMovement>().playerMeasure1 = Layers.Mask(Layers.Player);
+        ArmoredManMovement move = a.AddComponent<ArmoredManMovement>();
+        move.groundMask = Layers.Mask(Layers.Ground);
+        move.playerMeasure1 = Layers.Mask(Layers.Player);
         ArmoredManGetHit hit = a.AddComponent<ArmoredManGetHit>();
         hit.curHealth = 100;
         hit.maxHealth = 100;

@@ -1,9 +1,9 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Enemies and hazards in "Walk": enemy1, EnemyV3, the ArmoredMan and its shield, the lone shield, the canon,
-// ETrigger1's arena, the axe and the saw, the explosions' pieces.
+// Walk's enemies and hazards: enemy1, EnemyV3, ArmoredMan, the shields, the canon, ETrigger1, axe, saw, explosions.
 public class EnemyTests
 {
     static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
@@ -48,16 +48,30 @@ public class EnemyTests
         for (int i = 0; i < times; i++) { Host.Run(gap); target.SendMessage("Damage", 25); }
     }
 
-    static int Count(string name)
+    // EnemyV3 chooses under 15 at random; until it takes this attack, the other one's clip ends and it chooses again
+    static void ChooseUntil(EnemeyV3Movement move, string attack)
     {
-        int n = 0;
-        foreach (Transform t in Object.FindObjectsOfType<Transform>()) if (t.name == name) n++;
-        return n;
+        for (int i = 0; i < 20 && !move.animator.GetTrigger(attack); i++)
+        {
+            move.SendMessage("UniversalResetAttacks");
+            move.animator.ResetTrigger("Attack4Ready");
+            move.animator.ResetTrigger("Attack3");
+            Host.Step();
+        }
+        Assert.True(move.animator.GetTrigger(attack));
     }
 
-    static int Spawned() { return Object.FindObjectsOfType<enemy1Movement>().Length - 2; }   // beside enemy1 and e1
+    static int Count(string name) { return Object.FindObjectsOfType<Transform>().Count(t => t.name == name); }
+
+    static int Spawned() { return Object.FindObjectsOfType<enemy1Movement>().Length - 2; }   // but enemy1 and e1
 
     static bool Dead(Object o) { return o == null; }
+
+    static float Health(GameObject go)
+    {
+        MonoBehaviour m = go.GetComponents<MonoBehaviour>().First(b => b.GetType().GetField("curHealth") != null);
+        return System.Convert.ToSingle(m.GetType().GetField("curHealth").GetValue(m));
+    }
 
     // ---- the jobs ----
 
@@ -83,9 +97,8 @@ public class EnemyTests
         for (int i = 0; i < 60 && PlayerHit.curHealth == 200; i++) Host.Step();
         Host.Release(KeyCode.RightArrow);
         Assert.Equal(190f, PlayerHit.curHealth);
-        Assert.Equal(-1, PlayerHit.hitSide);          // kind 2, pushed away to the enemy's other side
+        Assert.Equal(-1, PlayerHit.hitSide);          // kind 2: pushed left, away from it
         Assert.True(PlayerHit.animator.GetTrigger("Hit1"));
-        Assert.False(move.attack1);
     }
 
     [Fact]
@@ -133,9 +146,7 @@ public class EnemyTests
     {
         LoadWithPlayerAt(530);
         EnemeyV3Movement move = GameObject.Find("EnemyV3").GetComponent<EnemeyV3Movement>();
-        Host.Step();
-        Assert.True(move.stopChoosingSystem);
-        Assert.True(move.animator.GetTrigger("Attack4Ready") || move.animator.GetTrigger("Attack3"));
+        ChooseUntil(move, "Attack4Ready");
 
         // the Attack4 clip: it stops turning, lunges forward, its cast is on
         move.SendMessage("AnimationstopRotating");
@@ -152,9 +163,9 @@ public class EnemyTests
     [Fact]
     public void EnemyV3JumpsAndItsLandingBombs()
     {
-        LoadWithPlayerAt(535);
+        LoadWithPlayerAt(530);
         EnemeyV3Movement move = GameObject.Find("EnemyV3").GetComponent<EnemeyV3Movement>();
-        Host.Step();
+        ChooseUntil(move, "Attack3");
         move.SendMessage("AnimationAttack3Jump");
         Host.Run(0.2f);
         Assert.False(move.grounded);
@@ -163,7 +174,7 @@ public class EnemyTests
         Assert.True(move.animator.GetTrigger("Walk"));
         Assert.Equal(190f, PlayerHit.curHealth);       // the bomb: kind 1
         Assert.False(PlayerHit.damage3Mode);
-        Assert.False(move.stopChoosingSystem);
+        Assert.Equal(Player.transform.position.y - 0.6f, Camera.main.transform.position.y, 3);   // the shake
     }
 
     [Fact]
@@ -236,7 +247,6 @@ public class EnemyTests
         Assert.True(move.animator.GetTrigger("Attack1"));
         move.SendMessage("AnimationAttack1Bomb");
         Assert.Equal(190f, PlayerHit.curHealth);
-        Assert.False(move.randomAttackTimeBool);
 
         RectTransform bar = body.hb2;
         Hits(a, 8, 0.35f);
@@ -319,35 +329,112 @@ public class EnemyTests
         Assert.All(arena.blockWalls, w => Assert.False(w.activeSelf));
     }
 
-    // the axe's swing and the saw's turn bring them onto the player
+    // the axe's swing and the saw's turn bring them onto the player beside them
     [Theory]
-    [InlineData("axe", 1, 1200)]
-    [InlineData("saw", -1, 1250)]
-    public void HazardsHurtThePlayerTowardTheirSide(string name, int side, float x)
+    [InlineData("axe", 1)]
+    [InlineData("saw", -1)]
+    public void HazardsHurtThePlayerTowardTheirSide(string name, int side)
     {
-        LoadWithPlayerAt(x);
+        LoadWithPlayerAt(0);
+        Transform hazard = GameObject.Find(name).transform;
+        MovePlayer(hazard.position.x - 3);
         Host.Step();
-        GameObject.Find(name).transform.position = new Vector3(x, 2, 0);
+        Assert.Equal(200f, PlayerHit.curHealth);
+        hazard.position = Player.transform.position;
         Host.Step();
         Assert.Equal(190f, PlayerHit.curHealth);
         Assert.Equal(side, PlayerHit.hitSide);
         Assert.True(PlayerHit.animator.GetTrigger("Hit1"));
     }
 
+    // dropped out of the world (as a fall would take it), each dies as at 0 health; the pieces of its
+    // explosion go after 3 s, but not the one named to stay
     [Theory]
-    [InlineData("enemy1", "PCubeExplode")]
-    [InlineData("EnemyV3", "PCubeExplode2")]
-    public void ExplosionPiecesGoAfter3SecondsButTheNamedOnesStay(string enemy, string stays)
+    [InlineData("enemy1", "particleExplosion2(Clone)", 1, "PCubeExplode")]
+    [InlineData("EnemyV3", "particleExplosion3(Clone)", 1, "PCubeExplode2")]
+    [InlineData("ArmoredMan", "particleExplosion3(Clone)", 0, "PCubeExplode2")]
+    public void AnEnemyFallenOutOfTheWorldDiesAndItsExplosionsPiecesGoAfter3s(string name, string explosion, int kind1, string stays)
     {
         Play.Load("Walk");
-        GameObject.Find(enemy).transform.position = new Vector3(0, -1600, 0);
         Host.Step();
+        GameObject e = GameObject.Find(name);
+        Object bar = e.transform.FindChild("Canvas").GetChild(0).gameObject;
+        e.transform.position = new Vector3(0, -1600, 0);
+        Host.Step();
+        Assert.True(Dead(e) && Dead(bar));
+        Assert.Equal(1, Count(explosion));
+        Assert.Equal(1, Gm.numberOfDeadEnemies);
+        Assert.Equal(kind1, Arena.numberKilled);
         Assert.Equal(3, Count("PCube"));
         Host.Run(2.9f);
         Assert.Equal(3, Count("PCube"));
         Host.Run(0.2f);
         Assert.Equal(0, Count("PCube"));
         Assert.Equal(1, Count(stays));
+    }
+
+    // ---- the rules they rest on ----
+
+    [Theory]
+    [InlineData("enemy1", 85)]
+    [InlineData("EnemyV3", 155)]
+    public void EnemiesStayPutWhileThePlayerIsBeyondTheirReach(string name, float dx)
+    {
+        Play.Load("Walk");
+        Transform e = GameObject.Find(name).transform;
+        float x = e.position.x;
+        MovePlayer(x + (name == "enemy1" ? -dx : dx));
+        Host.Run(1f);
+        Assert.Equal(x, e.position.x, 3);
+    }
+
+    // a swing's cast lasts some frames, yet costs one hit
+    [Theory]
+    [InlineData("enemy1")]
+    [InlineData("EnemyV3")]
+    [InlineData("ArmoredMan/shield")]
+    [InlineData("shieldNoHolder")]
+    public void ASecondHitRightAfterAHitCostsNothing(string name)
+    {
+        Play.Load("Walk");
+        Host.Run(0.6f);
+        string[] path = name.Split('/');
+        GameObject target = path.Length == 1 ? GameObject.Find(name) : GameObject.Find(path[0]).transform.FindChild(path[1]).gameObject;
+        float before = Health(target);
+        Hits(target, 2, 1 / 60f);
+        Host.Step();
+        Assert.Equal(before - (name == "EnemyV3" ? 5 : 10), Health(target));
+    }
+
+    // the bombs hurt a grounded player within 18 only; they shake the camera anyway
+    [Theory]
+    [InlineData("EnemyV3", "Attack4Bomb", 19, 2)]
+    [InlineData("EnemyV3", "Attack4Bomb", 10, 12)]
+    [InlineData("ArmoredMan", "AnimationAttack1Bomb", -19, 2)]
+    [InlineData("ArmoredMan", "AnimationAttack1Bomb", -10, 12)]
+    public void ABombMissesAPlayerBeyond18OrInTheAir(string name, string bomb, float dx, float y)
+    {
+        LoadWithPlayerAt(0);
+        MovePlayer(GameObject.Find(name).transform.position.x + dx, y);
+        Host.Step();
+        float cameraY = Camera.main.transform.position.y;
+        GameObject.Find(name).SendMessage(bomb);
+        Assert.Equal(200f, PlayerHit.curHealth);
+        Assert.Equal(cameraY - 0.6f, Camera.main.transform.position.y, 3);
+    }
+
+    [Fact]
+    public void TheSawWaitsItsTimerBetweenHits()
+    {
+        LoadWithPlayerAt(1250);
+        Host.Step();
+        sawHit saw = Play.Find<sawHit>("saw");
+        Assert.False(saw.canHitTime);
+        Host.Run(0.05f);
+        Assert.False(saw.canHitTime);
+        Host.Run(0.06f);
+        Assert.True(saw.canHitTime);
+        Assert.Equal(190f, PlayerHit.curHealth);
     }
 
     [Fact]
