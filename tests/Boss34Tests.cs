@@ -1,0 +1,112 @@
+using UnityEngine;
+using Xunit;
+
+// Bosses 3 and 4 played from the example's scenes: runFaster (the caster "Boss4" raises "Boss3"), marathonEnd
+// (Boss 4) and Bonus (its variant). Clip events are sent as the clips would send them.
+public class Boss34Tests
+{
+    static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
+    static PlayerGettingHit PlayerHit { get { return Player.GetComponent<PlayerGettingHit>(); } }
+    static AudioClip Clip(int i) { return Player.GetComponent<PlayerSounds>().playrAudios[i]; }
+
+    // ---- Boss 3, runFaster ----
+
+    // the level's music playing, the player (facing left) steps into the Boss3Trigger at x 350
+    static void EnterBoss3Trigger()
+    {
+        Play.Load("runFaster");
+        Play.Find<GameManager>("Events").audioSource.Play();
+        Player.transform.eulerAngles = new Vector3(0, 180, 0);
+        Player.transform.position = new Vector3(350, 202, 0);
+        Host.Step();
+    }
+
+    // the summoning played through, up to the scream's end that wakes Boss 3
+    static GameObject Summoned()
+    {
+        EnterBoss3Trigger();
+        GameObject caster = GameObject.Find("Boss4");
+        Host.Run(0.6f);
+        caster.SendMessage("AnimationSpel1Skil2");
+        caster.SendMessage("AnimationSpelEvent");
+        Host.Run(5.1f);
+        caster.SendMessage("AnimationDisappearLast");
+        GameObject boss = GameObject.Find("Boss3");
+        boss.SendMessage("AnimationScreamLast");
+        return boss;
+    }
+
+    [Fact]
+    public void TheSummoningRaisesBoss3AndItsScreamWakesItAndFreesThePlayer()
+    {
+        EnterBoss3Trigger();
+        GameManager gm = Play.Find<GameManager>("Events");
+        AudioSource sound = Player.transform.FindChild("climbCollider").GetComponent<AudioSource>();
+        Assert.True(gm.menuButtons1.winMode);
+        Assert.False(gm.audioSource.isPlaying);
+        Assert.True(CameraMovement.bossMode);
+        Assert.Equal(0f, Player.transform.eulerAngles.y);
+        Host.Press(KeyCode.RightArrow);
+        Host.Run(0.2f);
+        Assert.InRange(Player.transform.position.x, 349.9f, 350.1f);
+        Assert.Same(Clip(15), sound.clip);
+
+        Host.Run(0.4f);
+        GameObject caster = GameObject.Find("Boss4");
+        Assert.True(caster.GetComponent<Animator>().GetTrigger("Spel1"));
+        Assert.True(caster.transform.FindChild("energyBlast").GetComponent<ParticleSystem>().isPlaying);
+        Assert.Null(GameObject.Find("Boss3Trigger"));
+        caster.SendMessage("AnimationSpel1Skil2");
+        Assert.Same(Clip(7), sound.clip);
+        Assert.True(caster.transform.FindChild("skillAttack").GetComponent<ParticleSystem>().isPlaying);
+        caster.SendMessage("AnimationSpelEvent");
+        Assert.Same(Clip(16), sound.clip);
+        Host.Step();
+        GameObject boss = GameObject.Find("Boss3");
+        Animator animator = boss.GetComponent<Animator>();
+        Assert.True(animator.GetTrigger("EventUp"));
+        Assert.True(Play.Find<ParticleSystem>("gateParticle").isPlaying);
+        Assert.False(boss.GetComponent<BoxCollider2D>().enabled);
+
+        Host.Run(3.1f);   // 5 a second from y 176 to 191
+        Assert.True(boss.GetComponent<BoxCollider2D>().enabled);
+        Assert.Equal(30f, boss.GetComponent<Rigidbody2D>().gravityScale);
+        Assert.Equal(1, boss.GetComponent<SpriteRenderer>().sortingOrder);
+        Assert.True(caster.GetComponent<Animator>().GetTrigger("Disappear"));
+        Assert.False(animator.GetTrigger("Scream"));
+        Host.Run(1.9f);
+        Assert.True(animator.GetTrigger("Scream"));
+        Assert.InRange(boss.transform.position.y, 190.9f, 191.2f);   // on the ledge
+        caster.SendMessage("AnimationDisappearLast");
+        Host.Step();
+        Assert.Null(GameObject.Find("Boss4"));
+        Assert.False(boss.GetComponent<Boss3Movement>().enabled);
+
+        boss.SendMessage("AnimationScreamLast");
+        Assert.Same(Clip(21), gm.audioSource.clip);
+        Assert.True(gm.audioSource.isPlaying);
+        Assert.False(gm.menuButtons1.winMode);
+        Assert.True(boss.GetComponent<Boss3Movement>().enabled);
+        Host.Run(0.5f);
+        Assert.True(Player.transform.position.x > 355f);
+    }
+
+    [Fact]
+    public void Boss3WalksToThePlayerMeasuresTheHoleAndJumpsItUpToTheGround()
+    {
+        GameObject boss = Summoned();
+        Boss3Movement move = boss.GetComponent<Boss3Movement>();
+        Rigidbody2D body = boss.GetComponent<Rigidbody2D>();
+        float takeOff = 0;
+        for (int i = 0; i < 600 && takeOff == 0; i++) { Host.Step(); if (body.velocity.y > 0) takeOff = boss.transform.position.x; }
+        Assert.InRange(takeOff, 470f, 480f);                 // stopped at the ledge's end (x 470)
+        Assert.InRange(move.holeSizePrecise, 20f, 50f);      // the guide line's measure of the 20 wide hole
+        Assert.InRange(move.yDiffrence, 14.9f, 15.1f);       // the ground's top 15 above the ledge's
+        Assert.Equal(-40f, body.velocity.x);                 // BossJump: a hole under 50 ...
+        Assert.InRange(body.velocity.y, 190f, 200f);         // ... and 12 to 17 up: 200, less a step of gravity
+        Host.Run(1.5f);
+        Assert.True(move.grounded);
+        Assert.InRange(boss.transform.position.x, 380f, 446f);   // across, on the ground that ends at 450
+        Assert.InRange(boss.transform.position.y, 205.9f, 206.1f);
+    }
+}
