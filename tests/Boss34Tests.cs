@@ -109,4 +109,69 @@ public class Boss34Tests
         Assert.InRange(boss.transform.position.x, 380f, 446f);   // across, on the ground that ends at 450
         Assert.InRange(boss.transform.position.y, 205.9f, 206.1f);
     }
+    [Theory]
+    [InlineData(28f, -10f, 0f, 40f, 120f)]      // level: a hole under 50
+    [InlineData(55f, -10f, 5f, 60f, 120f)]      // 50 to 60, down
+    [InlineData(55f, 10f, 5f, 65f, 180f)]       // 50 to 60, up 3 to 12
+    [InlineData(80f, -10f, -14f, 90f, 120f)]    // 60 to 100, down (the height taken as positive)
+    [InlineData(80f, 10f, 20f, 60f, 250f)]      // 60 to 100, up 17 to 31
+    [InlineData(150f, 10f, 0f, 120f, 150f)]     // 100 to 212, up under 3
+    public void BossJumpsSpeedComesFromTheHolesSizeAndTheHeightBetweenTheEdges(float hole, float groundAbove, float height, float vX, float vY)
+    {
+        Play.Load("runFaster");
+        GameObject boss = GameObject.Find("Boss3");
+        Boss3Movement move = boss.GetComponent<Boss3Movement>();
+        move.holeSizePrecise = hole;
+        move.yGroundPosition = boss.transform.position.y + groundAbove;
+        move.yDiffrence = height;
+        move.xDirection = -1;
+        boss.GetComponent<BossJump>().jump = true;
+        Host.Step();
+        Assert.Equal(new Vector2(-vX, vY), boss.GetComponent<Rigidbody2D>().velocity);
+    }
+
+    [Fact]
+    public void Boss3ComesBackAtItsNearestRespawnPointOnKey7OrBelowY150()
+    {
+        GameObject boss = Summoned();
+        Host.Tap(KeyCode.Alpha7);
+        Assert.Equal(new Vector2(560, 191), (Vector2)boss.transform.position);   // nearer than (420, 206)
+        boss.transform.position = new Vector3(460, 191, 0);                      // over the hole
+        Host.Run(0.3f);
+        Assert.InRange(boss.transform.position.y, 150f, 190f);
+        for (int i = 0; i < 60 && boss.transform.position.x > 450; i++) Host.Step();
+        Assert.Equal(new Vector2(420, 206), (Vector2)boss.transform.position);
+        Assert.False(boss.GetComponent<Boss3Movement>().startMeasure);
+    }
+
+    [Fact]
+    public void Boss3AttacksWithin35AndItsBombCostsThePlayer40AndThrowsIt()
+    {
+        GameObject boss = Summoned();
+        Boss3Movement move = boss.GetComponent<Boss3Movement>();
+        for (int i = 0; i < 600 && !move.attackMode; i++) Host.Step();
+        Assert.True(boss.GetComponent<Animator>().GetTrigger("Attack"));
+        Assert.InRange(move.distance, 34f, 35f);
+        for (int i = 0; i < 60 && move.distance >= 32; i++) Host.Step();
+        boss.SendMessage("AnimationAttackBomb");
+        Assert.Equal(150f, PlayerHit.curHealth);   // 40, and the throw's own 10
+        Assert.True(PlayerHit.damage3Mode);
+        Assert.True(Player.GetComponent<Animator>().GetTrigger("FlyHit"));
+        Assert.False(move.attackMode);
+    }
+
+    [Theory]
+    [InlineData(33f, 0f, false, false)]   // out of the bomb's reach
+    [InlineData(20f, -6f, true, false)]   // hanging on a ledge below the boss
+    [InlineData(20f, 0f, true, true)]     // hanging at its height
+    public void Boss3sBombSparesAPlayerOutOfReachOrHangingBelowIt(float dx, float dy, bool hanging, bool hurt)
+    {
+        GameObject boss = Summoned();
+        Vector3 at = boss.transform.position;
+        Player.transform.position = new Vector3(at.x - dx, at.y + dy, 0);
+        Host.Step();
+        Player.GetComponentInChildren<climb>().hangMode = hanging;
+        boss.SendMessage("AnimationAttackBomb");
+        Assert.Equal(hurt, PlayerHit.curHealth < 200f);
+    }
 }
