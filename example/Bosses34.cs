@@ -100,7 +100,7 @@ public static partial class Scenes
         Transform b = boss.transform;
         Obj("castPosition", b, 2, 0);
         Obj("GroundCast", b, 0, -4);
-        Obj("BulletPos", b, 3, 1);
+        Obj("BulletPos", b, 3, -1);     // at the player's height
         // the sword waits under the ground and rises 25 from there at the player
         GameObject sword = Obj("Sword", b, 0, -14);
         sword.AddComponent<SpriteRenderer>().sprite = new Sprite("boss4Sword");

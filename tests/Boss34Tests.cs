@@ -174,4 +174,82 @@ public class Boss34Tests
         boss.SendMessage("AnimationAttackBomb");
         Assert.Equal(hurt, PlayerHit.curHealth < 200f);
     }
+    // ---- Boss 4, marathonEnd (and Bonus) ----
+
+    // the level with the player put at x on the ground: Boss 4 stands at 140 (in marathonEnd asleep until
+    // the player steps into BossEnable at 60)
+    static GameObject Boss4Level(string level, float x)
+    {
+        Play.Load(level);
+        Player.transform.position = new Vector3(x, 2, 0);
+        Host.Step();
+        return GameObject.Find("Boss4");
+    }
+
+    [Fact]
+    public void BossEnableWakesBoss4AndStartsTheBossMusicOnce()
+    {
+        GameObject boss = Boss4Level("marathonEnd", 40);
+        Boss4Movement move = boss.GetComponent<Boss4Movement>();
+        AudioSource music = Play.Find<GameManager>("Events").audioSource;
+        Host.Run(1f);
+        Assert.True(move.stopMovement);
+        Assert.Equal(140f, boss.transform.position.x);
+        Host.Press(KeyCode.RightArrow);
+        Host.Run(1.2f);
+        Host.Release(KeyCode.RightArrow);
+        Assert.False(move.stopMovement);
+        Assert.Same(Clip(22), music.clip);
+        Assert.True(music.isPlaying);
+        Assert.Null(Play.Find<BossEnable>("BossEnable"));
+        music.Stop();
+        Host.Press(KeyCode.LeftArrow);
+        Host.Run(0.5f);
+        Host.Release(KeyCode.LeftArrow);
+        Host.Press(KeyCode.RightArrow);
+        Host.Run(0.5f);
+        Assert.False(music.isPlaying);
+    }
+
+    [Fact]
+    public void Boss4sBulletFliesItsWayAt60AndHurtsThePlayerOrIsGoneAfter5Seconds()
+    {
+        GameObject boss = Boss4Level("marathonEnd", 100);
+        boss.SendMessage("Attack3Value");                      // the Attack3 clip's shot, at the player's left
+        BossBullet bullet = Object.FindObjectsOfType<BossBullet>()[0];
+        Host.Run(0.1f);
+        float x = bullet.transform.position.x;
+        Host.Run(0.25f);
+        Assert.InRange(x - bullet.transform.position.x, 14.9f, 15.1f);
+        Host.Tap(KeyCode.Space);                              // the player jumps it
+        Host.Run(1f);
+        Assert.True(bullet != null);
+        Assert.Equal(200f, PlayerHit.curHealth);
+        Host.Run(3.7f);
+        Assert.True(bullet == null);
+
+        boss.SendMessage("Attack3Value");
+        Host.Run(1f);
+        Assert.Empty(Object.FindObjectsOfType<BossBullet>());
+        Assert.Equal(190f, PlayerHit.curHealth);
+        Assert.True(Player.GetComponent<Animator>().GetTrigger("Hit1"));     // kind 1
+    }
+
+    [Fact]
+    public void Boss4sSwordRisesUnderThePlayerAndThrowsIt()
+    {
+        GameObject boss = Boss4Level("marathonEnd", 100);
+        Boss4Movement move = boss.GetComponent<Boss4Movement>();
+        boss.SendMessage("groundHit");                        // the GroundHit clip's event
+        Assert.Equal(100f, move.sword.position.x);
+        Assert.True(move.swordRenderer.enabled);
+        Assert.Equal(200f, PlayerHit.curHealth);              // 40 away: only the sword can reach
+        Host.Run(0.3f);
+        Assert.True(PlayerHit.damage3Mode);                   // kind 3
+        Host.Run(0.3f);
+        Assert.False(move.swordRenderer.enabled);
+        Assert.False(move.swordCollider.enabled);
+        Assert.Equal(move.swordPositionY, move.sword.position.y);
+        Assert.True(move.walk);                               // ResetSystem
+    }
 }
