@@ -31,6 +31,7 @@ public static partial class Scenes
         Wall("BW", -80, y0, Layers.Default);
 
         Enemy1(Obj("enemy1", null, 60, y0 + 2));
+        AddPlayerCourse(y0);
 
         Wall("bossBlocks", 190, y0, Layers.BossBlocksDown);
         Wall("bossBlocks", 340, y0, Layers.BossBlocksDown);

@@ -579,6 +579,7 @@ public class JM : MonoBehaviour {
             {
                 pressLatencyTimeTimer = pressLatencyTimeTimerSaver;
                 pressLatencyTime = true;
+                canPress = true;
             }
         }
 

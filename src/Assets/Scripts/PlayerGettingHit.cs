@@ -596,8 +596,8 @@ public class PlayerGettingHit : MonoBehaviour
 		if(canGetHit4NoTimer)
 		{
 			
-		hbRect.transform.localScale = new Vector3(((curHealth / 2) * 0.01f), 1f, 1f);
 		curHealth -= damage;
+		hbRect.transform.localScale = new Vector3(((curHealth / 2) * 0.01f), 1f, 1f);
 		
 		if(curHealth <= 0)
 		{
