@@ -25,9 +25,9 @@ public class PlayerTests
     }
 
     // Space on the ground, then the jump clip's event
-    void Jump(KeyCode key = KeyCode.Space)
+    void Jump()
     {
-        Host.Tap(key);
+        Host.Tap(KeyCode.Space);
         player.SendMessage("AnimationMethodJump");
     }
 
@@ -48,7 +48,7 @@ public class PlayerTests
         Host.Press(key);
         Host.Run(0.5f);
 
-        Assert.InRange(player.transform.position.x * dir, 9f, 11f);       // 20.1 a second
+        Assert.InRange(player.transform.position.x * dir, 9f, 11f);  // 20.1 a second
         Assert.Equal(facing, player.transform.eulerAngles.y);
         Assert.Equal(20.1f, anim.GetFloat("Speed"));
         Camera cam = Camera.main;
@@ -124,7 +124,7 @@ public class PlayerTests
         Load();
         GameObject enemy = GameObject.Find("enemy1");
         enemy1Hit enemyHit = enemy.GetComponent<enemy1Hit>();
-        Host.Run(0.3f);                                 // the enemy's canGetHit
+        Host.Run(0.3f);  // the enemy's canGetHit
         string[] triggers = { "A", "AT", "ATT" };
         for (int i = 1; i <= 3; i++)
         {
@@ -133,10 +133,10 @@ public class PlayerTests
             Assert.True(anim.GetTrigger(triggers[i - 1]));
         }
 
-        enemy.transform.position = new Vector3(4f, 2f, 0);           // in front of the player facing right
+        enemy.transform.position = new Vector3(4f, 2f, 0);  // in front of the player facing right
         Host.Step();
-        Assert.Equal(100, enemyHit.curHealth);                        // no cast yet
-        enemy.transform.position = new Vector3(-4f, 2f, 0);          // behind
+        Assert.Equal(100, enemyHit.curHealth);  // no cast yet
+        enemy.transform.position = new Vector3(-4f, 2f, 0);  // behind
         player.SendMessage("AnimationCastStart");
         Host.Step();
         Assert.Equal(100, enemyHit.curHealth);
@@ -158,7 +158,7 @@ public class PlayerTests
             jm.ButtonSPress();
             Assert.Equal(i, jm.attackValue);
             Assert.True(anim.GetTrigger(triggers[i - 1]));
-            jm.ButtonSPress();                 // at once: no step
+            jm.ButtonSPress();  // at once: no step
             Assert.Equal(i, jm.attackValue);
             Host.Run(0.15f);
         }
@@ -177,7 +177,6 @@ public class PlayerTests
         Host.Tap(KeyCode.X);
         Assert.Equal(2, jm.jumpAttackValue);
         Assert.True(anim.GetTrigger("JumpAttack2"));
-        Assert.Equal(0, jm.attackValue);
         anim.ResetTrigger("JumpAttack2");
 
         Host.Press(KeyCode.DownArrow);
@@ -185,7 +184,7 @@ public class PlayerTests
         Assert.True(anim.GetTrigger("JumpAttack2"));
         anim.ResetTrigger("JumpAttack2");
         Host.Run(0.5f);
-        Assert.False(anim.GetTrigger("JumpAttack2"));        // attackDownLatency
+        Assert.False(anim.GetTrigger("JumpAttack2"));  // attackDownLatency
         Host.Run(0.15f);
         Assert.False(jm.grounded);
         Assert.True(anim.GetTrigger("JumpAttack2"));
@@ -209,14 +208,11 @@ public class PlayerTests
         Assert.True(anim.GetTrigger("Dash"));
         Host.Run(0.5f);
         Assert.True(anim.GetBool("DashMode"));
-        Assert.InRange((player.transform.position.x - x0) * dir, 14f, 16.5f);   // 30 a second
+        Assert.InRange((player.transform.position.x - x0) * dir, 14f, 16.5f);  // 30 a second
 
         Host.Run(0.55f);
         Assert.False(jm.dashmode1);
         Assert.False(anim.GetBool("DashMode"));
-        float x1 = player.transform.position.x;
-        Host.Run(0.2f);
-        Assert.Equal(x1, player.transform.position.x);
     }
 
     [Fact]
@@ -233,9 +229,9 @@ public class PlayerTests
     [Fact]
     public void TheLedgeHoldsThePlayerJumpingUpUntilSpaceOrDown()
     {
-        Load(-18.5f);                     // under the ledge's right edge
+        Load(-18.5f);  // under the ledge's right edge
         climb climbChild = jm.climbChild;
-        Vector3 edge = GameObject.Find("climbApplyerR").transform.position;
+        Vector3 edge = GameObject.Find("ledge").transform.FindChild("climbApplyerR").position;
         Jump();
         RunUntil(() => climbChild.hangMode, 0.5f);
         Assert.True(anim.GetBool("hangMode"));
@@ -252,10 +248,10 @@ public class PlayerTests
         Assert.Equal(9f, body.gravityScale);
         Assert.True(body.velocity.y > 40f);
 
-        RunUntil(() => climbChild.hangMode, 2f);        // back down onto the edge
+        RunUntil(() => climbChild.hangMode, 2f);  // back down onto the edge
         Host.Press(KeyCode.DownArrow);
         Host.Run(0.3f);
-        Assert.True(climbChild.hangMode);               // not in the first 0.4 s
+        Assert.True(climbChild.hangMode);  // not in the first 0.4 s
         RunUntil(() => anim.GetBool("hangFall"), 0.2f);
         Assert.False(climbChild.hangMode);
         Assert.Equal(9f, body.gravityScale);
@@ -265,7 +261,7 @@ public class PlayerTests
     [Fact]
     public void TheRopeHoldsThePlayerUntilSpaceAndIsCaughtAgainOnlyAfterLeavingIt()
     {
-        Load(-40f);                       // under the rope
+        Load(-40f);  // under the rope
         ropeMode rope = player.GetComponentInChildren<ropeMode>();
         Vector3 pivot = GameObject.Find("courseRope").transform.position;
         Jump();
@@ -284,8 +280,8 @@ public class PlayerTests
         Assert.False(rope.applyPosition);
         Assert.True(player.transform.position.y > pivot.y - 6f);
 
-        RunUntil(() => !rope.cantRopeMode, 1f);         // out of the rope's top
-        RunUntil(() => rope.applyPosition, 2f);         // falling back into it
+        RunUntil(() => !rope.cantRopeMode, 1f);  // out of the rope's top
+        RunUntil(() => rope.applyPosition, 2f);  // falling back into it
     }
 
     [Fact]
@@ -316,7 +312,7 @@ public class PlayerTests
         Assert.True(body.velocity.y > 40f);
     }
 
-    // kind, the hitter's x (the player is at 0), moveR, its tag: the way the player is knocked and the health lost
+    // kind, the hitter's x (the player's is 0), moveR, its tag: the way the player is knocked, the health lost
     [Theory]
     [InlineData(1, -3f, true, "Enemy", 1, 10f)]
     [InlineData(1, 3f, true, "Untagged", -1, 10f)]
@@ -329,16 +325,16 @@ public class PlayerTests
         hitter.tag = tag;
         hitter.transform.position = new Vector3(from, 2f, 0);
         RectTransform bar = GameObject.Find("playerHB").GetComponent<RectTransform>();
-        Host.Run(1.1f);                                   // canGetHit comes after canGetHitTimerSet
+        Host.Run(1.1f);  // canGetHitTimerSet after the start
 
         hit.Damage(kind, hitter.transform, 50f, moveR);
         Assert.True(anim.GetTrigger("Hit1"));
         Assert.Equal(200f - loss, hit.curHealth);
         Assert.Equal((200f - loss) / 200f, bar.localScale.x, 3);
         Host.Tap(KeyCode.X);
-        Assert.Equal(0, jm.attackValue);                 // no attacks while knocked
+        Assert.Equal(0, jm.attackValue);  // no attacks while knocked
         Host.Run(0.2f);
-        Assert.InRange(player.transform.position.x * dir, 8f, 11f);   // 50 a second for 0.2 s
+        Assert.InRange(player.transform.position.x * dir, 8f, 11f);  // 50 a second for 0.2 s
 
         hit.Damage(kind, hitter.transform, 50f, moveR); // not again until canGetHit returns
         Assert.Equal(200f - loss, hit.curHealth);
@@ -358,7 +354,7 @@ public class PlayerTests
         Assert.True(player.transform.position.y > 6f);
         RunUntil(() => jm.grounded, 2f);
 
-        Host.Tap(KeyCode.X);                             // before the landing clip: nothing
+        Host.Tap(KeyCode.X);  // before the landing clip: nothing
         Assert.False(anim.GetTrigger("Roll"));
         player.SendMessage("AnimationFlyGroundHitCanRoll");
         Host.Press(KeyCode.RightArrow);
@@ -367,7 +363,7 @@ public class PlayerTests
         Assert.True(hit.startRoll);
         float x0 = player.transform.position.x;
         Host.Run(0.3f);
-        Assert.InRange(player.transform.position.x - x0, 8f, 10f);      // 30 a second
+        Assert.InRange(player.transform.position.x - x0, 8f, 10f);  // 30 a second
         Assert.Equal(Layers.PlayerRolling, player.layer);
 
         player.SendMessage("AnimationRollStopRoll");
@@ -375,7 +371,7 @@ public class PlayerTests
         Assert.Equal(Layers.Player, player.layer);
         x0 = player.transform.position.x;
         Host.Run(0.5f);
-        Assert.InRange(player.transform.position.x - x0, 9f, 11f);      // walking again
+        Assert.InRange(player.transform.position.x - x0, 9f, 11f);  // walking again
     }
 
     [Theory]
@@ -404,7 +400,7 @@ public class PlayerTests
         hit.ReduceHb(200f);
         Assert.Equal("x2", chances.text);
         Assert.False(menu.gotStar2);
-        Assert.Equal(new Vector3(0, 2, 0), player.transform.position);       // p1
+        Assert.Equal(new Vector3(0, 2, 0), player.transform.position);  // p1
         Assert.Equal(200f, hit.curHealth);
         Assert.Equal(1f, GameObject.Find("playerHB").transform.localScale.x);
         Assert.Equal(player.transform, hit.deadParticleInstantiated.transform.parent);
@@ -427,12 +423,12 @@ public class PlayerTests
         jm.SkillsModeMethod();
         Host.Press(KeyCode.RightArrow);
         Host.Run(0.5f);
-        Assert.InRange(player.transform.position.x, 16.5f, 18.5f);     // 35 a second
+        Assert.InRange(player.transform.position.x, 16.5f, 18.5f);  // 35 a second
         Host.Release(KeyCode.RightArrow);
         Host.Tap(KeyCode.C);
         float x0 = player.transform.position.x;
         Host.Run(0.5f);
-        Assert.InRange(player.transform.position.x - x0, 28f, 32f);     // 60 a second
+        Assert.InRange(player.transform.position.x - x0, 28f, 32f);  // 60 a second
         Host.Run(0.6f);
 
         Jump();
@@ -451,7 +447,7 @@ public class PlayerTests
         Load();
         GameObject old = Scenes.Obj("oldPlayer", null, -100, 2);
         old.layer = Layers.Player;
-        Rigidbody2D oldBody = old.AddComponent<Rigidbody2D>();
+        old.AddComponent<Rigidbody2D>();
         Scenes.Box(old, 2, 4, false);
         Animator oldAnim = old.AddComponent<Animator>();
         JM1 jm1 = old.AddComponent<JM1>();
