@@ -35,6 +35,7 @@ public static partial class Scenes
         Wall("bossBlocks", 190, y0, Layers.BossBlocksDown);
         Wall("bossBlocks", 340, y0, Layers.BossBlocksDown);
         Boss1(270, y0);
+        AddMovingParts(y0);
     }
 
     // a 2 x 40 wall standing on the ground, with the MeshRenderer that triggerBossBlocks switches
