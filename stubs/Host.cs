@@ -215,7 +215,8 @@ namespace UnityEngine
         }
     }
 
-    // SendMessage: every method of that name, private too, on the behaviours of an object.
+    // SendMessage: every method of that name, private too, on the behaviours of an object; with no receiver,
+    // the error is logged, as Unity logs it.
     internal static class Messages
     {
         static readonly Dictionary<string, MethodInfo[]> cache = new Dictionary<string, MethodInfo[]>();
@@ -278,7 +279,7 @@ namespace UnityEngine
             if (!go.activeInHierarchy) return;
             bool received = Deliver(go, name, value, hasValue);
             if (!received && options == SendMessageOptions.RequireReceiver)
-                throw new MissingMethodException("SendMessage " + name + " has no receiver on " + go.name);
+                Debug.Log("Error: SendMessage " + name + " has no receiver on " + go.name + "!");
         }
 
         internal static void SendUpwards(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
@@ -287,7 +288,7 @@ namespace UnityEngine
             for (Transform t = go.transform; t != null; t = t.parent)
                 if (t.gameObject.activeInHierarchy) received |= Deliver(t.gameObject, name, value, hasValue);
             if (!received && options == SendMessageOptions.RequireReceiver)
-                throw new MissingMethodException("SendMessageUpwards " + name + " has no receiver on " + go.name);
+                Debug.Log("Error: SendMessageUpwards " + name + " has no receiver on " + go.name + "!");
         }
     }
 

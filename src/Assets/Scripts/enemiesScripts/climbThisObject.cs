@@ -23,7 +23,7 @@ public class climbThisObject : MonoBehaviour {
     {
         if (col.name == "climbCollider")
         {
-            transform.parent.SendMessage("HangModeExit", SendMessageOptions.DontRequireReceiver);
+            transform.parent.SendMessage("HangModeExit");
 
         }
     }
