@@ -229,7 +229,7 @@ public class PlayerTests
     [Fact]
     public void TheLedgeHoldsThePlayerJumpingUpUntilSpaceOrDown()
     {
-        Load(-18.5f);  // under the ledge's right edge
+        Load(-183.5f);  // under the ledge's right edge
         climb climbChild = jm.climbChild;
         Vector3 edge = GameObject.Find("ledge").transform.FindChild("climbApplyerR").position;
         Jump();
@@ -261,7 +261,7 @@ public class PlayerTests
     [Fact]
     public void TheRopeHoldsThePlayerUntilSpaceAndIsCaughtAgainOnlyAfterLeavingIt()
     {
-        Load(-40f);  // under the rope
+        Load(-205f);  // under the rope
         ropeMode rope = player.GetComponentInChildren<ropeMode>();
         Vector3 pivot = GameObject.Find("courseRope").transform.position;
         Jump();
@@ -287,7 +287,7 @@ public class PlayerTests
     [Fact]
     public void TheSlideTakesThePlayerWithoutAttacksUntilItJumpsOff()
     {
-        Load(-46f);
+        Load(-211f);
         Vector3 pPos = GameObject.Find("pPos").transform.position;
         Host.Press(KeyCode.LeftArrow);
         RunUntil(() => jm.slideModeJm, 1f);
@@ -379,7 +379,7 @@ public class PlayerTests
     [InlineData(false)]
     public void AHitLetsGoOfTheLedgeOrTheRope(bool ledge)
     {
-        Load(ledge ? -18.5f : -40f);
+        Load(ledge ? -183.5f : -205f);
         ropeMode rope = player.GetComponentInChildren<ropeMode>();
         Host.Run(1.1f);
         Jump();
@@ -445,7 +445,7 @@ public class PlayerTests
     public void TheOlderControllerAttacksWalksAndJumps()
     {
         Load();
-        GameObject old = Scenes.Obj("oldPlayer", null, -100, 2);
+        GameObject old = Scenes.Obj("oldPlayer", null, -60, 2);
         old.layer = Layers.Player;
         old.AddComponent<Rigidbody2D>();
         Scenes.Box(old, 2, 4, false);
@@ -468,7 +468,7 @@ public class PlayerTests
         Host.Run(0.5f);
         Host.Release(KeyCode.LeftArrow);
         Assert.Equal(180f, old.transform.eulerAngles.y);
-        Assert.InRange(old.transform.position.x, -111f, -109f);
+        Assert.InRange(old.transform.position.x, -71f, -69f);
         Assert.Equal(20f, oldAnim.GetFloat("Speed"));
         Host.Run(0.05f);
         Assert.Equal(0f, oldAnim.GetFloat("Speed"));
