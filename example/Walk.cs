@@ -31,11 +31,13 @@ public static partial class Scenes
         Wall("BW", -80, y0, Layers.Default);
 
         Enemy1(Obj("enemy1", null, 60, y0 + 2));
+        AddPlayerCourse(y0);
 
         Wall("bossBlocks", 190, y0, Layers.BossBlocksDown);
         Wall("bossBlocks", 340, y0, Layers.BossBlocksDown);
         Boss1(270, y0);
         WalkFlow(events);
+        AddMovingParts(y0);
         AddEnemies(events, y0);
     }
 
