@@ -1,5 +1,6 @@
-// "Jog": Boss 2 and its arena. BossModeBlocks' trigger at x 250 wakes the boss standing at 350; the walls
-// tagged "BW" at 240 and 440 are hidden by BossModeBlocks.Start and rise when the player steps in.
+// "Jog": Boss 2 and its arena at the level's end, around the flag "Win" at 600 (GameManager.bossDied shows it):
+// its floor beyond the common ground, BossModeBlocks' trigger at x 480 that wakes the boss standing at 580, the
+// walls tagged "BW" at 470 and 650 that BossModeBlocks.Start hides and raises when the player steps in.
 // (Boss 1 and its arena are in Walk.cs.)
 using UnityEngine;
 
@@ -18,13 +19,17 @@ public static partial class Scenes
         JM jm = GameObject.FindGameObjectWithTag("Player").GetComponent<JM>();
         jm.layerMaskRayAttack = jm.layerMaskRayAttack | Layers.Mask(Boss2Layer);
 
-        GameObject trigger = Obj("BossModeBlocks", null, 250, y0 + 20);
+        GameObject floor = Obj("arenaGround", null, 550, y0 - 5);
+        floor.layer = Layers.Ground;
+        Box(floor, 220, 10, false);
+
+        GameObject trigger = Obj("BossModeBlocks", null, 480, y0 + 20);
         trigger.AddComponent<BossModeBlocks>();
         Box(trigger, 4, 40, true);
-        Wall("BW", 240, y0, Layers.Default);
-        Wall("BW", 440, y0, Layers.Default);
+        Wall("BW", 470, y0, Layers.Default);
+        Wall("BW", 650, y0, Layers.Default);
 
-        Boss2(350, y0);
+        Boss2(580, y0);
         Boss2Ball(events.GetComponent<ResourcesHolder>().boss2Ball);
     }
 

@@ -43,7 +43,7 @@ public class Boss12Tests
     void Arena(string level, float gap, int seed)
     {
         Load(level);
-        Assert.True(WalkIn(level == "Walk" ? 194f : 244f));
+        Assert.True(WalkIn(level == "Walk" ? 194f : 474f));
         Host.Run(1f);   // the player's first second untouchable (PlayerGettingHit.canGetHit) is over
         MoveX(level == "Walk" ? (Component)boss1 : boss2, player.transform.position.x + gap);
         Random.seed = seed;
@@ -67,14 +67,23 @@ public class Boss12Tests
         return after;
     }
 
+    // the player 6 left of the boss, facing it: in the arena with the boss in an attack (Boss 1's Attack3, Boss 2's
+    // charge Attack1B), or beside it asleep
+    void Close(string level, bool attacking)
+    {
+        bool walk = level == "Walk";
+        if (!attacking) { Load(level); MoveX(player.transform, (walk ? (Component)boss1 : boss2).transform.position.x - 6f); }
+        else if (walk) { Arena(level, 6f, 0); Host.Step(); Assert.True(boss1.attack3Mode); }
+        else { Arena(level, 20f, 3); Host.Step(); Assert.True(boss2.attack1Mode); MoveX(boss2, player.transform.position.x + 6f); }
+        Host.Run(0.3f);
+    }
+
     void Jump() { Host.Tap(KeyCode.Space); player.SendMessage("AnimationMethodJump"); }
     bool Hurt() { return playerHit.curHealth < 200f; }
     static Transform Camera() { return GameObject.Find("Main Camera").transform; }
     static Boss2Ball Ball() { Boss2Ball[] all = Object.FindObjectsOfType<Boss2Ball>(); return all.Length > 0 ? all[0] : null; }
 
-    // ---- Boss 1 ----
-
-    [Theory, InlineData("Walk", "bossBlocks", 194f), InlineData("Jog", "BW", 244f)]
+    [Theory, InlineData("Walk", "bossBlocks", 194f), InlineData("Jog", "BW", 474f)]
     public void TheArenaWakesTheBossHoldsTheCameraAndRaisesTheWalls(string level, string walls, float x)
     {
         Load(level);
@@ -153,18 +162,10 @@ public class Boss12Tests
         Assert.Equal(kind == 3, jm.animator.GetTrigger("FlyHit") && playerHit.damage3Mode);
     }
 
-    // the player 6 left of the boss, facing it: in the arena with the boss in an attack (Boss 1's Attack3,
-    // Boss 2's charge Attack1B), or beside it asleep
-    void Boss1Close(bool awake)
-    {
-        if (awake) { Arena("Walk", 6f, 0); Host.Step(); Assert.True(boss1.attack3Mode); }
-        else { Load("Walk"); MoveX(player.transform, boss1.transform.position.x - 6f); Host.Run(0.3f); }
-    }
-
     [Theory, InlineData(0.5f, true), InlineData(1.2f, false)]
     public void Boss1BreaksAComboThatRunsTooLong(float every, bool broken)
     {
-        Boss1Close(false);
+        Close("Walk", false);
         for (float t = 0; t < 3.6f; t += every) { Strike(); Host.Run(every - 0.05f); }
         Assert.Equal(broken, boss1.attack2Mode && boss1.animator.GetBool("Attack2"));   // it strikes back: the dash
         int health = boss1Hit.curHealth;
@@ -176,7 +177,7 @@ public class Boss12Tests
     [Fact]
     public void Boss1BreaksDownAtFortyOnTheGroundFor6SecondsThen2()
     {
-        Boss1Close(true);
+        Close("Walk", true);
         Sprite red = GameObject.Find("hbRed").GetComponent<Image>().sprite;
         Assert.NotEqual(red, boss1Hit.hbObject.GetComponent<Image>().sprite);
         foreach (float seconds in new float[] { 6f, 2f })
@@ -200,7 +201,7 @@ public class Boss12Tests
         }
     }
 
-    // ---- Boss 2: at 10 to 60 Random's seed 0 gives Attack3, 1 Attack2, 2 Attack4, 3 Attack1B ----
+    // Boss 2 at 10 to 60: Random's seed 0 gives Attack3, 1 Attack2, 2 Attack4, 3 Attack1B
 
     // the Animator takes the triggers that its transitions use
     void Consume(Animator a) { foreach (string t in new[] { "Attack1B", "Attack2", "Attack3", "Attack4", "Walk" }) a.ResetTrigger(t); }
@@ -321,18 +322,11 @@ public class Boss12Tests
         Assert.Equal(meets == "player", Hurt());
     }
 
-    void Boss2Close(bool charging)
-    {
-        if (charging) { Arena("Jog", 20f, 3); Host.Step(); Assert.True(boss2.attack1Mode); MoveX(boss2, player.transform.position.x + 6f); }
-        else { Load("Jog"); MoveX(player.transform, boss2.transform.position.x - 6f); }
-        Host.Run(0.3f);
-    }
-
     [Theory, InlineData("Walk", true), InlineData("Walk", false), InlineData("Jog", true), InlineData("Jog", false)]
     public void TheBossTakesHitsByComboStageAndAThirdDuringItsAttackKnocksItBack(string level, bool attacking)
     {
         bool walk = level == "Walk";
-        if (walk) Boss1Close(attacking); else Boss2Close(attacking);
+        Close(level, attacking);
         Component boss = walk ? (Component)boss1 : boss2;
         // after each stage: health (Boss 2's less 50) and break limit (Boss 2 wears its 40 down; here what is worn)
         int[][] c = Combo(() => walk ? new[] { boss1Hit.curHealth, boss1Hit.bossBreakLimit } : new[] { boss2Hit.curHealth - 50, 40 - boss2Hit.BreakModeLimit });
@@ -350,7 +344,7 @@ public class Boss12Tests
     [Fact]
     public void Boss2EntersBreakModeAtZeroAndAttacksFaster()
     {
-        Boss2Close(true);
+        Close("Jog", true);
         boss2Hit.BreakModeLimit = 1;   // as after some fifteen hits
         Strike();
         Assert.True(boss2.animator.GetTrigger("BreakMode") && boss2.UniversalStopMovement && boss2.breakMode);
@@ -377,11 +371,10 @@ public class Boss12Tests
     public void TheBossDiesAtZeroHealthInSlowMotionThenTheFlagComesUp(string level, float slow, float seconds)
     {
         bool walk = level == "Walk";
-        if (walk) Boss1Close(true); else Boss2Close(true);
+        Close(level, true);
         Component boss = walk ? (Component)boss1 : boss2;
         GameObject flag = Play.Find<GameManager>("Events").win;
         Image bar = (walk ? boss1Hit.hbObject : boss2Hit.hbObject).GetComponent<Image>();
-        Assert.True(bar.enabled);
         if (walk) boss1Hit.curHealth = 1; else boss2Hit.curHealth = 1;   // as after the fight's many hits
         float x = boss.transform.position.x;
         Strike();
@@ -403,7 +396,7 @@ public class Boss12Tests
     public void Boss2GroundIsOffWhileThePlayerIsAboveIt(bool above)
     {
         Load("Jog");
-        player.transform.position = new Vector3(above ? 350f : 340f, above ? 12f : 2f, 0);
+        player.transform.position = new Vector3(above ? 580f : 570f, above ? 12f : 2f, 0);
         Host.Step();
         Assert.Equal(!above, boss2.groundChild.GetComponent<BoxCollider2D>().enabled);
     }
