@@ -43,7 +43,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float pitch = 1f;
         public float volume = 1f;
-        public bool loop;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
@@ -54,7 +53,6 @@ namespace UnityEngine
         public int maxParticles = 1000;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public class Renderer : Component

@@ -282,12 +282,12 @@ namespace UnityEngine
                 Debug.Log("Error: SendMessage " + name + " has no receiver on " + go.name + "!");
         }
 
-        internal static void SendUpwards(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
+        internal static void SendUpwards(GameObject go, string name)
         {
             bool received = false;
             for (Transform t = go.transform; t != null; t = t.parent)
-                if (t.gameObject.activeInHierarchy) received |= Deliver(t.gameObject, name, value, hasValue);
-            if (!received && options == SendMessageOptions.RequireReceiver)
+                if (t.gameObject.activeInHierarchy) received |= Deliver(t.gameObject, name, null, false);
+            if (!received)
                 Debug.Log("Error: SendMessageUpwards " + name + " has no receiver on " + go.name + "!");
         }
     }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public Vector2 velocity;
         public float gravityScale = 1f;
         public float mass = 1f;
-        public bool isKinematic;
         [NonSerialized] bool moving;
         [NonSerialized] Vector2 target;
 
@@ -22,7 +21,6 @@ namespace UnityEngine
         internal void Step(float dt, List<BoxCollider2D> solids)
         {
             if (moving) { moving = false; position = target; return; }
-            if (isKinematic) return;
             velocity += new Vector2(0, -9.81f) * gravityScale * dt;
             Vector2 move = velocity * dt;
             position = position + move;

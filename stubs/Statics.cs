@@ -91,8 +91,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { int v; return ints.TryGetValue(key, out v) ? v : defaultValue; }
+        public static int GetInt(string key) { int v; return ints.TryGetValue(key, out v) ? v : 0; }
         public static void SetInt(string key, int value) { ints[key] = value; }
         public static void DeleteAll() { ints.Clear(); }
     }
@@ -101,6 +100,5 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
     }
 }
