@@ -120,7 +120,7 @@ public static partial class Scenes
         res.particleExplosion3 = Effect("particleExplosion3");
         res.blueExplosion = Effect("blueExplosion");
         res.lastBossExplosion = Effect("lastBossExplosion");
-        res.boss2Ball = Host.Prefab("boss2Ball");           // blank: the boss helpers fill the boss prefabs
+        res.boss2Ball = Host.Prefab("boss2Ball");           // blank here: Bosses12.cs and Bosses34.cs fill the boss prefabs
         res.canonBullet = Host.Prefab("canonBullet");
         res.enemy1Version2 = Host.Prefab("enemy1Version2");
         res.boss4Bullet = Host.Prefab("boss4Bullet");
@@ -296,9 +296,8 @@ public static partial class Scenes
         return bar;
     }
 
-    // ---- the levels beyond Walk: for now the common base and what Start looks up for that level name ----
-    // Each ends in a partial method that a boss helper can implement in its own file of this partial class,
-    // e.g. static partial void JogBosses(GameObject events) { ... } (no body: the call compiles to nothing).
+    // ---- the levels beyond Walk: the common base, what Start looks up for that level name, and the level's
+    // bosses, built in Bosses12.cs and Bosses34.cs ----
 
     static partial void JogBosses(GameObject events);
     static partial void RunFasterBosses(GameObject events);
@@ -324,7 +323,7 @@ public static partial class Scenes
 
     static void BuildMarathonEnd()
     {
-        GameObject events = Level("marathonEnd"); // GameManager's blocks12/34 and secondEnemies stay empty until its enemies come
+        GameObject events = Level("marathonEnd");
         MarathonEndFlow(events);
         MarathonEndBosses(events);
     }
