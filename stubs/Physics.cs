@@ -133,7 +133,7 @@ namespace UnityEngine
                 Rigidbody2D body = go.GetComponent<Rigidbody2D>();
                 if (body != null) body.Step(dt, solids);
             }
-            Triggers(Colliders());
+            Triggers(all);
         }
 
         static void Triggers(List<BoxCollider2D> all)
