@@ -1,6 +1,8 @@
 // Bosses 3 and 4. runFaster: at the level's right end the ground stops at x 450; past a 20 wide hole a lower
-// ledge (top 185, x 470..620) is the arena. The Boss3Trigger at x 350 stops the player, the caster "Boss4"
-// (Boss4Manager) at x 430 casts, and "Boss3" rises from under the ledge at x 540 through the "gateParticle".
+// ledge (top 185, x 470..620) is the arena, a climb edge at its left end and the "flag" at its right end (not
+// "Win", which GameManager.Start hides until a boss dies: none dies here). The Boss3Trigger at x 350 stops the
+// player, the caster "Boss4" (Boss4Manager) at x 430 casts, and "Boss3" rises from under the ledge at x 540
+// through the "gateParticle".
 // marathonEnd: BossEnable at x 60 wakes Boss 4 at x 140; the "flag" at x 200 shows when it dies. Bonus: the
 // same without BossEnable (it wakes only Boss4Movement), so its variant is awake from the start.
 using UnityEngine;
@@ -14,6 +16,14 @@ public static partial class Scenes
         GameObject ledge = Obj("Ground", null, 545, y0 - 20);   // top 185, 15 below the level's ground
         ledge.layer = Layers.Ground;
         Box(ledge, 150, 10, false);
+        GameObject edge = Obj("climbApplyerL", ledge.transform, -76.5f, 4.5f);   // the player hangs facing right
+        edge.tag = "climbApplyer";
+        Box(edge, 2, 2, true);
+
+        GameObject flag = Obj("flag", null, 615, y0 - 10);
+        flag.AddComponent<SpriteRenderer>().sprite = new Sprite("flag");
+        flag.AddComponent<Win>();
+        Box(flag, 2, 10, true);
 
         // a child of Events: Boss3Trigger takes GameManager from its parent
         GameObject trigger = Obj("Boss3Trigger", events.transform, 350, y0 + 20);

@@ -1,16 +1,14 @@
-// The game's flow in the scenes: what GameManager hides in boss mode, the sound trigger and the level's music
-// (Walk), marathonEnd's gates and second enemies, and the menu's level strip with its helpers (Run).
+// The game's flow in the scenes: what GameManager hides in boss mode and the sound trigger (Walk), marathonEnd's
+// gates and second enemies, and the menu's level strip with its helpers (Run).
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    // Walk: the music plays from the start (Play On Awake); ChangeSong, a child of Events, stops it before the
-    // boss arena; boss mode hides the ETrigger1 arena and the enemy (GameManager.objectsDisable).
+    // Walk: ChangeSong, a child of Events, stops the level's music before the boss arena; boss mode hides the
+    // ETrigger1 arena and the enemy (GameManager.objectsDisable).
     static void WalkFlow(GameObject events)
     {
-        events.GetComponent<AudioSource>().Play();
-
         GameObject song = Obj("ChangeSong", events.transform, 150, GroundTop("Walk") + 20);
         song.AddComponent<ChangeSong>();
         Box(song, 4, 40, true);

@@ -140,6 +140,7 @@ public static partial class Scenes
 
         AudioSource music = events.AddComponent<AudioSource>();
         music.clip = new AudioClip("music " + levelName);
+        music.Play();                             // Play On Awake: each level's music plays from its start
         return events;
     }
 

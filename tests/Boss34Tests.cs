@@ -15,11 +15,11 @@ public class Boss34Tests
 
     // ---- Boss 3, runFaster ----
 
-    // the level's music playing, the player (facing left) steps into the Boss3Trigger at x 350
+    // the level's music playing from its start, the player (facing left) steps into the Boss3Trigger at x 350
     static void EnterBoss3Trigger()
     {
         Play.Load("runFaster");
-        Play.Find<GameManager>("Events").audioSource.Play();
+        Assert.True(Play.Find<GameManager>("Events").audioSource.isPlaying);
         Player.transform.eulerAngles = new Vector3(0, 180, 0);
         Put(Player, 350, 202);
         Host.Step();
@@ -86,6 +86,18 @@ public class Boss34Tests
         Assert.True(X(Player) > 355f);
     }
 
+    // runFaster is won at the flag past the arena, which opens marathonEnd
+    [Fact]
+    public void PastBoss3sArenaTheFlagWinsRunFaster()
+    {
+        Summoned();
+        Put(Player, 605, 187);
+        Host.Press(KeyCode.RightArrow);
+        Host.Run(1f);
+        Assert.Equal(1, PlayerPrefs.GetInt("lvl3Win"));
+        Assert.True(Play.Find<menuButtons>("Events").resultScreen.activeSelf);
+    }
+
     [Fact]
     public void Boss3WalksToThePlayerMeasuresTheHoleAndJumpsItUpToTheGround()
     {
@@ -134,9 +146,22 @@ public class Boss34Tests
         Assert.False(move.attackMode);
     }
 
+    // dropping into the hole, the player hangs at the lower ledge's edge, below Boss 3 on the ledge: spared
+    [Fact]
+    public void Boss3sBombSparesAPlayerHangingAtTheLedgesEdge()
+    {
+        var boss = Summoned();
+        Put(Player, 467.5f, 195);
+        for (int i = 0; i < 60 && !Player.GetComponentInChildren<climb>().hangMode; i++) Host.Step();
+        Assert.True(Player.GetComponentInChildren<climb>().hangMode);
+        Put(boss, 485, 191);
+        Host.Step();
+        boss.SendMessage("AnimationAttackBomb");
+        Assert.Equal(200f, PlayerHit.curHealth);
+    }
+
     [Theory]
     [InlineData(33f, 0f, false, false)]   // out of the bomb's reach
-    [InlineData(20f, -6f, true, false)]   // hanging on a ledge below the boss
     [InlineData(20f, 0f, true, true)]     // hanging at its height
     public void Boss3sBombSparesAPlayerOutOfReachOrHangingBelowIt(float dx, float dy, bool hanging, bool hurt)
     {
@@ -332,6 +357,22 @@ public class Boss34Tests
         Assert.InRange(hit.curHealth, 94f, 95f);
         Assert.Equal(pause, Trigger(boss, "Hit1") && hit.moveBack);          // knocked back: it was walking in
         Assert.Equal(!pause, Trigger(boss, "Disappear") && !hit.canGetHit2);  // else the combo ran too long
+    }
+
+    // a charge cut short, by a knock-back or a combo run too long, stops: the boss does not slide on
+    [Theory]
+    [InlineData("marathonEnd", true)]
+    [InlineData("Bonus", false)]
+    public void Boss4sChargeCutShortStops(string level, bool pause)
+    {
+        var boss = Beside(level);
+        boss.SendMessage("AnimationMoveForwardTrue");
+        Swing();
+        Swing();
+        if (pause) Host.Run(1.5f);
+        Swing();
+        Host.Run(1f);
+        Assert.False(level == "Bonus" ? boss.GetComponent<Boss4Movement1>().moveForward : boss.GetComponent<Boss4Movement>().moveForward);
     }
 
     [Fact]

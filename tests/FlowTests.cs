@@ -69,9 +69,9 @@ public class FlowTests
         Text clock = Play.Find<Text>("Time2");
         Host.Run(1.5f);
         Assert.Equal("0:1", clock.text);
-        Mb.timeSec = 59.5f;
-        Host.Run(1f);
-        Assert.Equal("1:0", clock.text);
+        Mb.timeSec = 59.99f;
+        Host.Step();
+        Assert.Equal("1:0", clock.text);          // on the roll-over's own frame
         WinWalk();
         string atWin = clock.text;
         Host.Run(2f);
@@ -308,25 +308,42 @@ public class FlowTests
 
     // ---- the rules they rest on ----
 
-    // each level's win goes under its own keys; Bonus keeps only its star (lvl5Star3) and its time
+    static void WinAt(int min, float sec)
+    {
+        Mb.timeMin = min;
+        Mb.timeSec = sec;
+        Host.Step();
+        Mb.Win();
+    }
+
+    static int[] Best(int n) { return new[] { PlayerPrefs.GetInt("Timelvl" + n + "Min"), PlayerPrefs.GetInt("Timelvl" + n + "Sec") }; }
+
+    // each level's win goes under its own keys; Bonus keeps only its star (lvl5Star3) and its time; replayed,
+    // the best time is the lower one, its minutes and seconds together
     [Theory]
+    [InlineData("Walk", 1)]
     [InlineData("Jog", 2)]
     [InlineData("runFaster", 3)]
     [InlineData("marathonEnd", 4)]
     [InlineData("Bonus", 5)]
-    public void AWinIsSavedUnderTheLevelsKeys(string level, int n)
+    public void AWinIsSavedUnderTheLevelsKeysKeepingTheBestTime(string level, int n)
     {
         Play.Load(level);
-        Mb.timeMin = 1;
-        Mb.timeSec = 7.5f;
-        Host.Step();
-        Mb.Win();
+        WinAt(1, 7.5f);
         Assert.Equal("1:7", Mb.time.GetComponent<Text>().text);
-        Assert.Equal(1, PlayerPrefs.GetInt("Timelvl" + n + "Min"));
-        Assert.Equal(7, PlayerPrefs.GetInt("Timelvl" + n + "Sec"));
+        Assert.Equal(new[] { 1, 7 }, Best(n));
         string[] keys = { "lvl" + n + "Win", "lvl" + n + "Star1", "lvl" + n + "Star2", "lvl" + n + "Star3" };
         int[] saved = System.Array.ConvertAll(keys, k => PlayerPrefs.GetInt(k));
         Assert.Equal(level == "Bonus" ? new[] { 0, 0, 0, 1 } : new[] { 1, 1, 1, 0 }, saved);
+
+        Mb.ReloadLevel();
+        Host.Step();
+        WinAt(0, 50.5f);
+        Assert.Equal(new[] { 0, 50 }, Best(n));
+        Mb.ReloadLevel();
+        Host.Step();
+        WinAt(0, 55.5f);
+        Assert.Equal(new[] { 0, 50 }, Best(n));
     }
 
     // star 1 and the rabbit only under the level's time (Bonus shows its one star, star 2, instead)

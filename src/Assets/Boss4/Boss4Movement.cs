@@ -250,6 +250,7 @@ public class Boss4Movement : MonoBehaviour {
 		attack3Mode = false;
 		attack4Mode = false;
 		appearMode = false;
+		moveForward = false;
 	}
 
 	public void ResetSystem()

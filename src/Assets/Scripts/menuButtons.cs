@@ -152,16 +152,9 @@ public class menuButtons : MonoBehaviour {
                 PlayerPrefs.SetInt("lvl1Star3", gotStar3 ? 1 : 0);
             }
             
-            if (timeMin == 0 || (PlayerPrefs.GetInt("Timelvl1Min") >= timeMin || PlayerPrefs.GetInt("Timelvl1Min") == 0))
+            if (PlayerPrefs.GetInt("Timelvl1Sec") == 70 || PlayerPrefs.GetInt("Timelvl1Min") * 60 + PlayerPrefs.GetInt("Timelvl1Sec") >= timeMin * 60 + timeSecInt)
             {
-                if (PlayerPrefs.GetInt("Timelvl1Sec") >= timeSecInt || PlayerPrefs.GetInt("Timelvl1Min") == 0)
-                {
-                    PlayerPrefs.SetInt("Timelvl1Sec", timeSecInt);
-                }
-            }
-
-            if (timeMin == 0 || (PlayerPrefs.GetInt("Timelvl1Min") > timeMin || PlayerPrefs.GetInt("Timelvl1Min") == 0))
-            {
+                PlayerPrefs.SetInt("Timelvl1Sec", timeSecInt);
                 PlayerPrefs.SetInt("Timelvl1Min", timeMin);
             }
             
@@ -186,16 +179,9 @@ public class menuButtons : MonoBehaviour {
                 PlayerPrefs.SetInt("lvl2Star3", gotStar3 ? 1 : 0);
             }
             
-            if (timeMin == 0 || (PlayerPrefs.GetInt("Timelvl2Min") >= timeMin || PlayerPrefs.GetInt("Timelvl2Min") == 0))
+            if (PlayerPrefs.GetInt("Timelvl2Sec") == 70 || PlayerPrefs.GetInt("Timelvl2Min") * 60 + PlayerPrefs.GetInt("Timelvl2Sec") >= timeMin * 60 + timeSecInt)
             {
-                if (PlayerPrefs.GetInt("Timelvl2Sec") >= timeSecInt || PlayerPrefs.GetInt("Timelvl2Min") == 0)
-                {
-                    PlayerPrefs.SetInt("Timelvl2Sec", timeSecInt);
-                }
-            }
-
-            if (timeMin == 0 || (PlayerPrefs.GetInt("Timelvl2Min") > timeMin || PlayerPrefs.GetInt("Timelvl2Min") == 0))
-            {
+                PlayerPrefs.SetInt("Timelvl2Sec", timeSecInt);
                 PlayerPrefs.SetInt("Timelvl2Min", timeMin);
             }
             
@@ -220,16 +206,9 @@ public class menuButtons : MonoBehaviour {
                 PlayerPrefs.SetInt("lvl3Star3", gotStar3 ? 1 : 0);
             }
             
-            if (timeMin == 0 || (PlayerPrefs.GetInt("Timelvl3Min") >= timeMin || PlayerPrefs.GetInt("Timelvl3Min") == 0))
+            if (PlayerPrefs.GetInt("Timelvl3Sec") == 70 || PlayerPrefs.GetInt("Timelvl3Min") * 60 + PlayerPrefs.GetInt("Timelvl3Sec") >= timeMin * 60 + timeSecInt)
             {
-                if (PlayerPrefs.GetInt("Timelvl3Sec") >= timeSecInt || PlayerPrefs.GetInt("Timelvl3Min") == 0)
-                {
-                    PlayerPrefs.SetInt("Timelvl3Sec", timeSecInt);
-                }
-            }
-
-            if (timeMin == 0 || (PlayerPrefs.GetInt("Timelvl3Min") > timeMin  || PlayerPrefs.GetInt("Timelvl3Min") == 0))
-            {
+                PlayerPrefs.SetInt("Timelvl3Sec", timeSecInt);
                 PlayerPrefs.SetInt("Timelvl3Min", timeMin);
             }
             
@@ -254,16 +233,9 @@ public class menuButtons : MonoBehaviour {
                 PlayerPrefs.SetInt("lvl4Star3", gotStar3 ? 1 : 0);
             }
             
-            if (timeMin == 0 || (PlayerPrefs.GetInt("Timelvl4Min") >= timeMin || PlayerPrefs.GetInt("Timelvl4Min") == 0))
+            if (PlayerPrefs.GetInt("Timelvl4Sec") == 70 || PlayerPrefs.GetInt("Timelvl4Min") * 60 + PlayerPrefs.GetInt("Timelvl4Sec") >= timeMin * 60 + timeSecInt)
             {
-                if (PlayerPrefs.GetInt("Timelvl4Sec") >= timeSecInt || PlayerPrefs.GetInt("Timelvl4Min") == 0)
-                {
-                    PlayerPrefs.SetInt("Timelvl4Sec", timeSecInt);
-                }
-            }
-
-            if (timeMin == 0 || (PlayerPrefs.GetInt("Timelvl4Min") > timeMin || PlayerPrefs.GetInt("Timelvl4Min") == 0))
-            {
+                PlayerPrefs.SetInt("Timelvl4Sec", timeSecInt);
                 PlayerPrefs.SetInt("Timelvl4Min", timeMin);
             }
             
@@ -273,16 +245,9 @@ public class menuButtons : MonoBehaviour {
         {
             PlayerPrefs.SetInt("lvl5Star3", 1);
 
-            if (timeMin == 0 || (PlayerPrefs.GetInt("Timelvl5Min") >= timeMin || PlayerPrefs.GetInt("Timelvl5Min") == 0))
+            if (PlayerPrefs.GetInt("Timelvl5Sec") == 70 || PlayerPrefs.GetInt("Timelvl5Min") * 60 + PlayerPrefs.GetInt("Timelvl5Sec") >= timeMin * 60 + timeSecInt)
             {
-                if (PlayerPrefs.GetInt("Timelvl5Sec") >= timeSecInt || PlayerPrefs.GetInt("Timelvl5Min") == 0)
-                {
-                    PlayerPrefs.SetInt("Timelvl5Sec", timeSecInt);
-                }
-            }
-
-            if (timeMin == 0 || (PlayerPrefs.GetInt("Timelvl5Min") > timeMin || PlayerPrefs.GetInt("Timelvl5Min") == 0))
-            {
+                PlayerPrefs.SetInt("Timelvl5Sec", timeSecInt);
                 PlayerPrefs.SetInt("Timelvl5Min", timeMin);
             }
         }
@@ -295,8 +260,6 @@ public class menuButtons : MonoBehaviour {
 
     void Update()
     {
-        timeSecInt = (int)timeSec;
-
         if (stopTime == false)
         {
             timeSec += Time.deltaTime;
@@ -305,6 +268,7 @@ public class menuButtons : MonoBehaviour {
                 timeMin ++;
                 timeSec = 0;
             }
+            timeSecInt = (int)timeSec;
             count2.text =  timeMin + ":" + timeSecInt;
         }
         

@@ -233,6 +233,7 @@ public class Boss4Movement1 : MonoBehaviour {
 		attack3Mode = false;
 		attack4Mode = false;
 		appearMode = false;
+		moveForward = false;
 	}
 
 	public void ResetSystem () {
