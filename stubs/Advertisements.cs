@@ -1,5 +1,5 @@
 // Stand-in for Unity's ad service (UnityEngine.Advertisements). Ads are a service and are not rebuilt:
-// Initialize records its game id, Show shows nothing and only counts that it was asked.
+// Initialize does nothing, Show shows nothing and only counts that it was asked.
 namespace UnityEngine.Advertisements
 {
     public class ShowOptions
@@ -8,11 +8,9 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static string gameId { get; private set; }
-        public static bool testMode { get; private set; }
         public static int showsAsked { get; private set; }
 
-        public static void Initialize(string appId, bool testMode) { gameId = appId; Advertisement.testMode = testMode; }
+        public static void Initialize(string appId, bool testMode) { }
         public static void Show(string zoneId, ShowOptions options) { showsAsked++; }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         readonly HashSet<string> triggers = new HashSet<string>();
         string state = "";
-        public float speed = 1f;
 
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
@@ -34,7 +33,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public AudioClip() { }
         public AudioClip(string name) { this.name = name; }
     }
 
@@ -74,7 +72,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Sprite() { }
         public Sprite(string name) { this.name = name; }
     }
 

@@ -67,7 +67,6 @@ namespace UnityEngine
             ownTransform.Attach(this);
             components.Add(ownTransform);
             Scene.Add(this, !Host.makingPrefab);
-            foreach (Type t in types) if (t != typeof(RectTransform) && t != typeof(Transform)) AddComponent(t);
         }
 
         public GameObject gameObject { get { return this; } }
@@ -84,7 +83,6 @@ namespace UnityEngine
                 return p == null || p.gameObject.activeInHierarchy;
             }
         }
-        public bool CompareTag(string t) { return ownTag == t; }
 
         public void SetActive(bool value)
         {
@@ -107,7 +105,6 @@ namespace UnityEngine
         public Component GetComponent(Type t) { foreach (Component c in components) if (t.IsInstanceOfType(c) && !c.destroyed) return c; return null; }
         public T[] GetComponents<T>() { List<T> l = new List<T>(); foreach (Component c in components) if (c is T && !c.destroyed) l.Add((T)(object)c); return l.ToArray(); }
         public T GetComponentInChildren<T>() { return ownTransform.GetComponentInChildren<T>(); }
-        public T GetComponentInParent<T>() { return ownTransform.GetComponentInParent<T>(); }
 
         public void SendMessage(string methodName) { Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
@@ -207,16 +204,8 @@ namespace UnityEngine
         public Transform FindChild(string n) { return Find(n); }
         public Transform Find(string n)
         {
-            string[] parts = n.Split('/');
-            Transform t = this;
-            foreach (string part in parts)
-            {
-                Transform next = null;
-                foreach (Transform c in t.children) if (c.name == part && !c.destroyed) { next = c; break; }
-                if (next == null) return null;
-                t = next;
-            }
-            return t;
+            foreach (Transform c in children) if (c.name == n && !c.destroyed) return c;
+            return null;
         }
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }

@@ -107,7 +107,6 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const int DefaultRaycastLayers = -5;
         static readonly HashSet<KeyValuePair<BoxCollider2D, BoxCollider2D>> touching = new HashSet<KeyValuePair<BoxCollider2D, BoxCollider2D>>();
 
         internal static void Clear() { touching.Clear(); }
@@ -202,19 +201,19 @@ namespace UnityEngine
             return hits;
         }
 
-        public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask = DefaultRaycastLayers)
+        public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask)
         {
             List<RaycastHit2D> hits = Cast(start, Vector2.zero, end - start, (end - start).magnitude, layerMask);
             return hits.Count > 0 ? hits[0] : new RaycastHit2D();
         }
 
-        public static RaycastHit2D BoxCast(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        public static RaycastHit2D BoxCast(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance, int layerMask)
         {
             List<RaycastHit2D> hits = Cast(origin, size / 2, direction, distance, layerMask);
             return hits.Count > 0 ? hits[0] : new RaycastHit2D();
         }
 
-        public static RaycastHit2D[] BoxCastAll(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        public static RaycastHit2D[] BoxCastAll(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance, int layerMask)
         {
             return Cast(origin, size / 2, direction, distance, layerMask).ToArray();
         }

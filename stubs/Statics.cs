@@ -16,9 +16,8 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, C = 99, D = 100, S = 115, W = 119, X = 120, Z = 122,
+        None = 0, Escape = 27, Space = 32, Alpha0 = 48, Alpha7 = 55,
+        A = 97, C = 99, D = 100, S = 115, W = 119, X = 120,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
     }
 
@@ -64,7 +63,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
+    public enum RuntimePlatform { LinuxPlayer = 13, Android = 11 }
 
     public static class Application
     {
@@ -78,7 +77,7 @@ namespace UnityEngine
         public static void Quit() { quitRequested = true; }
     }
 
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+    public enum ScreenOrientation { AutoRotation = 5 }
 
     public static class Screen
     {

@@ -5,7 +5,6 @@ namespace UnityEngine.UI
     public class Image : MonoBehaviour
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
 
     public class Text : MonoBehaviour
@@ -15,9 +14,6 @@ namespace UnityEngine.UI
 
     public class Slider : MonoBehaviour
     {
-        float current;
-        public float minValue = 0f;
-        public float maxValue = 1f;
-        public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
+        public float value;
     }
 }

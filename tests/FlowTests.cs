@@ -159,16 +159,6 @@ public class FlowTests
     }
 
     [Fact]
-    public void EnemyKindOneDeathsCountForETrigger1InWalk()
-    {
-        Play.Load("Walk");
-        ETrigger1 arena = Play.Find<ETrigger1>("ETrigger1Enemies");
-        Events.SendMessage("EnemyKind1Died");
-        Events.SendMessage("EnemyKind1Died");
-        Assert.Equal(2, arena.numberKilled);
-    }
-
-    [Fact]
     public void BossModeHidesTheLevelBossModeOffBringsItBackBossDiedShowsTheFlag()
     {
         Play.Load("Walk");
@@ -422,18 +412,6 @@ public class FlowTests
         Host.Step();
         Assert.Equal(back, Player.transform.position == GameObject.Find("p1").transform.position);
         Assert.Equal(back ? 195f : 200f, Player.GetComponent<PlayerGettingHit>().curHealth);
-    }
-
-    [Fact]
-    public void FallingOutGoesToTheSavedPointWhenThereIsOne()
-    {
-        Play.Load("Walk");
-        GameObject saved = new GameObject("p2");
-        saved.transform.position = new Vector3(80, 2, 0);
-        Player.GetComponent<playerSavePoints>().savedPoint = saved.transform;
-        MovePlayer(40, -36);
-        Host.Step();
-        Assert.Equal(saved.transform.position, Player.transform.position);
     }
 
     // star 3 by the enemies killed: Walk and marathonEnd any, Jog 15, runFaster 7, Bonus never

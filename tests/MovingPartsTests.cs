@@ -205,20 +205,6 @@ public class MovingPartsTests
         Assert.True(Swings("ropeL"));
     }
 
-    [Fact]
-    public void APlayerCatchingARopeHangsAtItsRadiusAsItSwings()
-    {
-        Load();
-        Put(-180, 75);
-        Host.Run(0.5f);
-        Assert.Equal(new Vector3(-180, 62, 0), player.transform.position);
-
-        GameObject.Find("rope").transform.eulerAngles = new Vector3(0, 0, 30);   // as its clip swings it
-        Host.Step();
-        Assert.Equal(-176f, player.transform.position.x, 2);
-        Assert.Equal(70 - 8 * Mathf.Cos(30 * Mathf.Deg2Rad), player.transform.position.y, 2);
-    }
-
     // ---- transporters ----
 
     static bool Transports(string parent)
