@@ -20,10 +20,7 @@ public static partial class Scenes
         edge.tag = "climbApplyer";
         Box(edge, 2, 2, true);
 
-        GameObject flag = Obj("flag", null, 615, y0 - 10);
-        flag.AddComponent<SpriteRenderer>().sprite = new Sprite("flag");
-        flag.AddComponent<Win>();
-        Box(flag, 2, 10, true);
+        Flag("flag", 615, y0 - 10);
 
         // a child of Events: Boss3Trigger takes GameManager from its parent
         GameObject trigger = Obj("Boss3Trigger", events.transform, 350, y0 + 20);
@@ -93,10 +90,7 @@ public static partial class Scenes
             Box(wake, 4, 40, true);
         }
 
-        GameObject flag = Obj("flag", null, 200, y0 + 5);
-        flag.AddComponent<SpriteRenderer>().sprite = new Sprite("flag");
-        flag.AddComponent<Win>();
-        Box(flag, 2, 10, true);
+        Flag("flag", 200, y0 + 5);
 
         // Boss 4: 4 x 8 on the ground, asleep (stopMovement) until BossEnable; then it walks in and chooses
         GameObject boss = Obj("Boss4", null, 140, y0 + 4);

@@ -69,6 +69,15 @@ public static partial class Scenes
         return box;
     }
 
+    // a level's flag: the player walking into it wins (Win)
+    static void Flag(string name, float x, float y)
+    {
+        GameObject flag = Obj(name, null, x, y);
+        flag.AddComponent<SpriteRenderer>().sprite = new Sprite("flag");
+        flag.AddComponent<Win>();
+        Box(flag, 2, 10, true);
+    }
+
     // a blank effect prefab (explosions, particles)
     public static GameObject Effect(string name)
     {
@@ -309,10 +318,7 @@ public static partial class Scenes
     {
         GameObject events = Level("Jog");
         // Boss2GettingHit calls GameManager.bossDied, which shows the "Win" that GameManager.Start hid
-        GameObject win = Obj("Win", null, 600, GroundTop("Jog") + 5);
-        win.AddComponent<SpriteRenderer>().sprite = new Sprite("flag");
-        win.AddComponent<Win>();
-        Box(win, 2, 10, true);
+        Flag("Win", 600, GroundTop("Jog") + 5);
         JogBosses(events);
     }
 

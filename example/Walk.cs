@@ -16,10 +16,7 @@ public static partial class Scenes
         trigger.AddComponent<triggerBossBlocks>();
         Box(trigger, 4, 40, true);
 
-        GameObject win = Obj("Win", null, 300, y0 + 5);
-        win.AddComponent<SpriteRenderer>().sprite = new Sprite("flag");
-        win.AddComponent<Win>();
-        Box(win, 2, 10, true);
+        Flag("Win", 300, y0 + 5);
 
         // ETrigger1: ten enemy1 from its two positions once the player steps in; the BW walls close it meanwhile
         GameObject arena = Obj("ETrigger1Enemies", null, -120, y0 + 10);
