@@ -108,6 +108,18 @@ public class Boss12Tests
         Assert.False(GameObject.Find("bossBlockTrigger").GetComponent<BoxCollider2D>().enabled);   // once
     }
 
+    // the arena's trigger in a level without Boss 2 raises boss mode all the same
+    [Fact]
+    public void TheArenaTriggerWorksWhereThereIsNoBoss2()
+    {
+        Load("Walk");
+        GameObject trigger = Scenes.Obj("BossModeBlocks", null, 100, 20);
+        trigger.AddComponent<BossModeBlocks>();
+        Scenes.Box(trigger, 4, 40, true);
+        Host.Step();
+        Assert.True(WalkIn(96f));
+    }
+
     [Theory, InlineData(8f, 0, "Attack3"), InlineData(30f, 0, "Attack1"), InlineData(30f, 1, "Attack2"), InlineData(70f, 0, "walk")]
     public void Boss1ChoosesItsAttackByDistance(float gap, int seed, string choice)
     {
@@ -381,7 +393,10 @@ public class Boss12Tests
         Assert.Equal(slow, Time.timeScale);
         if (walk) Assert.True(boss1Hit.dead && boss1.smoke.isPlaying && !CameraMovement.bossMode && !bar.enabled && !boss1.enabled);
         else Assert.True(boss2Hit.dead && boss2.UniversalStopMovement && boss2Hit.hbObject == null);   // its bar is gone
-        Host.Run(seconds);
+        Host.Run(1.5f);
+        MoveX(player.transform, boss.transform.position.x - 6f);
+        Strike();                                         // a hit on the dying boss delays nothing
+        Host.Run(seconds - 1.55f);
         Assert.False(flag.activeSelf);
         Assert.True(boss.transform.position.x > x + 10f);   // pushed back
         Host.Run(0.5f);

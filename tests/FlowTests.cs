@@ -38,7 +38,7 @@ public class FlowTests
         WinWalk();
 
         Assert.True(Mb.winMode);
-        Assert.Equal("0:2", Mb.time.GetComponent<Text>().text);
+        Assert.Equal("0:02", Mb.time.GetComponent<Text>().text);
         Assert.True(Mb.jm.stopMoveHorizontal);
         Assert.Equal(1, PlayerPrefs.GetInt("lvl1Win"));
         Assert.Equal(new[] { 1, 1, 1 }, new[] { PlayerPrefs.GetInt("lvl1Star1"), PlayerPrefs.GetInt("lvl1Star2"), PlayerPrefs.GetInt("lvl1Star3") });
@@ -68,15 +68,15 @@ public class FlowTests
         Play.Load("Walk");
         Text clock = Play.Find<Text>("Time2");
         Host.Run(1.5f);
-        Assert.Equal("0:1", clock.text);
+        Assert.Equal("0:01", clock.text);
         Mb.timeSec = 59.99f;
         Host.Step();
-        Assert.Equal("1:0", clock.text);          // on the roll-over's own frame
+        Assert.Equal("1:00", clock.text);          // on the roll-over's own frame
         WinWalk();
         string atWin = clock.text;
         Host.Run(2f);
         Assert.Equal(atWin, clock.text);
-        Assert.Equal("1:0", Mb.time.GetComponent<Text>().text);
+        Assert.Equal("1:00", Mb.time.GetComponent<Text>().text);
     }
 
     [Fact]
@@ -235,7 +235,7 @@ public class FlowTests
         Assert.Equal("Run", Application.loadedLevelName);
         Assert.Equal(ads + 1, Advertisement.showsAsked);
         EventManager menu = Play.Find<EventManager>("Events");
-        Assert.Equal("0:1", menu.textTime.text);
+        Assert.Equal("0:01", menu.textTime.text);
         Assert.True(menu.star1.enabled && menu.star2.enabled && !menu.star3.enabled);
         menu.rightLevel();
         Assert.False(menu.lockImage.enabled);
@@ -274,7 +274,7 @@ public class FlowTests
         Host.mousePosition = new Vector3(610, 300, 0);
         Host.Step();
         float x1 = strip.transform.position.x;
-        Assert.True(x1 > x0);
+        Assert.Equal(x0 + 10, x1);                 // as far as the mouse went, in screen pixels
         move.DownFalse();
         Host.mousePosition = new Vector3(500, 300, 0);
         Host.Run(0.2f);
@@ -320,7 +320,7 @@ public class FlowTests
     {
         Play.Load(level);
         WinAt(1, 7.5f);
-        Assert.Equal("1:7", Mb.time.GetComponent<Text>().text);
+        Assert.Equal("1:07", Mb.time.GetComponent<Text>().text);
         Assert.Equal(new[] { 1, 7 }, Best(n));
         string[] keys = { "lvl" + n + "Win", "lvl" + n + "Star1", "lvl" + n + "Star2", "lvl" + n + "Star3" };
         int[] saved = System.Array.ConvertAll(keys, k => PlayerPrefs.GetInt(k));
@@ -357,6 +357,8 @@ public class FlowTests
         Host.Run(1.6f);
         Assert.Equal(fast && level != "Bonus", On(Mb.star1));
         Assert.Equal(fast && level == "Bonus", On(Mb.star2));
+        int n = System.Array.IndexOf(new[] { "Walk", "Jog", "runFaster", "marathonEnd", "Bonus" }, level) + 1;
+        Assert.Equal(On(Mb.star1), PlayerPrefs.GetInt("lvl" + n + "Star1") == 1);   // saved as shown
         Host.Run(2.5f);
         Assert.True(On(Mb.turtle));
         Assert.Equal(fast ? "rappit" : "turtle", Mb.turtle.GetComponent<Image>().sprite.name);
@@ -476,7 +478,7 @@ public class FlowTests
         for (int i = 0; i < card; i++) menu.rightLevel();
         Assert.Equal("level" + n + " " + level, menu.levelImage.sprite.name);
         Assert.Equal(!won, menu.lockImage.enabled);
-        Assert.Equal(won ? "1:5" : "0:00", menu.textTime.text);
+        Assert.Equal(won ? "1:05" : "0:00", menu.textTime.text);
         bool[] stars = { menu.star1.enabled, menu.star2.enabled, menu.star3.enabled };
         Assert.Equal(card == 4 ? new[] { false, won, false } : new[] { won, false, won }, stars);
         Assert.Equal(card != 4, menu.start1Picutre.enabled);

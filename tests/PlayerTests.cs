@@ -457,6 +457,12 @@ public class PlayerTests
         Scenes.Obj("climbCollider", old.transform, 1, 1.5f).AddComponent<climb>();
         Host.Step();
 
+        GameObject right = Scenes.Obj("rightEnemy", null, -55, 2), left = Scenes.Obj("leftEnemy", null, -70, 2);
+        right.tag = left.tag = "Enemy";
+        Host.Step();
+        Assert.Same(right, jm1.rightEnemy);
+        Assert.Same(left, jm1.leftEnemy);   // the nearest on each side, though the right one is nearer
+
         string[] combo = { "A", "AT", "ATT" };
         for (int i = 0; i < 3; i++)
         {

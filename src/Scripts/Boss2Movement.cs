@@ -188,7 +188,7 @@ public class Boss2Movement : MonoBehaviour {
 		{
 		setTriggerMoreTimer -= Time.deltaTime;
 		animator.SetTrigger("GroundHit");
-			if(setTriggerMoreTimer >= 0)
+			if(setTriggerMoreTimer <= 0)
 			{
 				setTriggerMoreTimer = 0.1f;
 				setTriggerMore = false;

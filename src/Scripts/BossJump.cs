@@ -177,7 +177,7 @@ public class BossJump : MonoBehaviour {
 					}
 					else
 					{
-					vY = 2000;
+					vY = 200;
 					}
 				}
 				else

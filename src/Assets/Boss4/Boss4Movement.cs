@@ -101,7 +101,7 @@ public class Boss4Movement : MonoBehaviour {
 		walkTimer = walkTimerSaver;
 		bulletPos = transform.FindChild ("BulletPos");
 		resourcesHolder = GameObject.Find ("Events").GetComponent<ResourcesHolder>();
-		boss43GettingHit.boxColliders [1] = groundCast.GetComponent<BoxCollider2D> ();
+		boss43GettingHit.boxColliders [1] = transform.FindChild ("GroundCollider").GetComponent<BoxCollider2D> ();
 	}
 
 	public void groundHit()

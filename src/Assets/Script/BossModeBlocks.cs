@@ -21,7 +21,8 @@ public class BossModeBlocks : MonoBehaviour {
 	}
 	void OnTriggerEnter2D (Collider2D col) {
 		if (col.CompareTag ("Player")) {
-			boss2Movement.UniversalStopMovement = false;
+			if (boss2Movement != null)
+				boss2Movement.UniversalStopMovement = false;
 			CameraMovement.bossMode = true;
 			foreach (GameObject bossBlocks2 in bossBlocks) {
 				bossBlocks2.SetActive (true);

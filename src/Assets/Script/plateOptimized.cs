@@ -36,7 +36,7 @@ public class plateOptimized : MonoBehaviour {
 				foreach(BoxCollider2D box1 in boxCollider2D) {
 					box1.enabled = true;
 				}
-				getBackTimer = 3;
+				getBackTimer = 1;
 				getBack = false;
 				meshRenderer.enabled = true;
 				climbApplyer.SetActive(true);

@@ -483,7 +483,7 @@ public class JM : MonoBehaviour {
                 canAttackMove = false;
             }
 
-            if (right || left && !stopMoveHorizontal)
+            if ((right || left) && !stopMoveHorizontal)
             {
                 if(moveRight)
                 {
@@ -767,7 +767,7 @@ public class JM : MonoBehaviour {
 
         if (!grounded)
             {
-            if (((playerAudioSource.audio).name == "dash"))
+            if (playerAudioSource.clip == playerSounds.playrAudios[12])
             {
                 playerAudioSource.Stop();
             }
@@ -980,7 +980,7 @@ public class JM : MonoBehaviour {
             if(applyExtraJumpForceTimer <= 0f)
             {
                 applyExtraJumpForce = false;
-                applyExtraJumpForceTimer = 0.5f;
+                applyExtraJumpForceTimer = 0.1f;
                 extraForce = extraForceSaver;
             }
         }

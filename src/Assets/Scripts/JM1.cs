@@ -82,6 +82,7 @@ public class JM1 : MonoBehaviour
 		enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		
 		distance = Mathf.Infinity;
+		float distanceLeft = Mathf.Infinity;
 		foreach (GameObject enemy in enemies){
 			diff = enemy.transform.position - transform.position;
 			float curDstance = diff.sqrMagnitude;
@@ -92,10 +93,10 @@ public class JM1 : MonoBehaviour
 				}
 			}
 
-			if(curDstance < distance){
+			if(curDstance < distanceLeft){
 				if(diff.x < 0f){
 					leftEnemy = enemy;
-					distance = curDstance;
+					distanceLeft = curDstance;
 				}
 			}
 		}

@@ -170,7 +170,7 @@ jm.goCDA = false;
 			jm.hangModeReset();
 			}
 			
-			if(positionSaveY < transform.parent.transform.position.y + 0.3f && positionSaveY > transform.parent.transform.position.y - 0.3f)
+			if(!hangMode || positionSaveY < transform.parent.transform.position.y + 0.3f && positionSaveY > transform.parent.transform.position.y - 0.3f)
 			{
 				
 			}

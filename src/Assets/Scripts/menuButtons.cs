@@ -129,7 +129,7 @@ public class menuButtons : MonoBehaviour {
         winMode = true;
         stopTime = true;
 
-        time.GetComponent<Text>().text =  timeMin + ":" + timeSecInt;
+        time.GetComponent<Text>().text =  timeMin + ":" + timeSecInt.ToString("00");
 
         timeMinSaver = timeMin;
 
@@ -137,7 +137,7 @@ public class menuButtons : MonoBehaviour {
         {
             PlayerPrefs.SetInt("lvl1Win", 1);
 
-            if (gotStar1 == true)
+            if (gotStar1 == true && timeMin < 3)
             {
                 PlayerPrefs.SetInt("lvl1Star1", gotStar1 ? 1 : 0);
             }
@@ -164,7 +164,7 @@ public class menuButtons : MonoBehaviour {
         {
             PlayerPrefs.SetInt("lvl2Win", 1);
 
-            if (gotStar1 == true)
+            if (gotStar1 == true && timeMin < 5)
             {
                 PlayerPrefs.SetInt("lvl2Star1", gotStar1 ? 1 : 0);
             }
@@ -191,7 +191,7 @@ public class menuButtons : MonoBehaviour {
         {
             PlayerPrefs.SetInt("lvl3Win", 1);
 
-            if (gotStar1 == true)
+            if (gotStar1 == true && timeMin < 7)
             {
                 PlayerPrefs.SetInt("lvl3Star1", gotStar1 ? 1 : 0);
             }
@@ -218,7 +218,7 @@ public class menuButtons : MonoBehaviour {
         {
             PlayerPrefs.SetInt("lvl4Win", 1);
 
-            if (gotStar1 == true)
+            if (gotStar1 == true && timeMin < 5)
             {
                 PlayerPrefs.SetInt("lvl4Star1", gotStar1 ? 1 : 0);
             }
@@ -266,10 +266,10 @@ public class menuButtons : MonoBehaviour {
             if (timeSec >= 60)
             {
                 timeMin ++;
-                timeSec = 0;
+                timeSec -= 60;
             }
             timeSecInt = (int)timeSec;
-            count2.text =  timeMin + ":" + timeSecInt;
+            count2.text =  timeMin + ":" + timeSecInt.ToString("00");
         }
         
         if (countDownToResult == true)

@@ -131,7 +131,7 @@ public class Boss2GettingHit : MonoBehaviour {
             boss2Movement.breakMode = true;
             BreakModeLimit = 99999999;
         }
-        if (curHealth <= 0)
+        if (curHealth <= 0 && !dead)
         {
             animator.ResetTrigger("Attack2");
             animator.ResetTrigger("Attack3");

@@ -83,7 +83,7 @@ public class EventManager : MonoBehaviour
             star1.enabled = Savelvl1Star1;
             star2.enabled = Savelvl1Star2;
             star3.enabled = Savelvl1Star3;
-            textTime.text = PlayerPrefs.GetInt("Timelvl1Min") + ":" + PlayerPrefs.GetInt("Timelvl1Sec");
+            textTime.text = PlayerPrefs.GetInt("Timelvl1Min") + ":" + PlayerPrefs.GetInt("Timelvl1Sec").ToString("00");
               if (PlayerPrefs.GetInt("Timelvl1Sec") == 70)
               {
                   textTime.text = "0:00";
@@ -103,7 +103,7 @@ public class EventManager : MonoBehaviour
             star1.enabled = Savelvl2Star1;
             star2.enabled = Savelvl2Star2;
             star3.enabled = Savelvl2Star3;
-            textTime.text = PlayerPrefs.GetInt("Timelvl2Min") + ":" + PlayerPrefs.GetInt("Timelvl2Sec");
+            textTime.text = PlayerPrefs.GetInt("Timelvl2Min") + ":" + PlayerPrefs.GetInt("Timelvl2Sec").ToString("00");
               if (PlayerPrefs.GetInt("Timelvl2Sec") == 70)
               {
                   textTime.text = "0:00";
@@ -123,7 +123,7 @@ public class EventManager : MonoBehaviour
             star1.enabled = Savelvl3Star1;
             star2.enabled = Savelvl3Star2;
             star3.enabled = Savelvl3Star3;
-            textTime.text = PlayerPrefs.GetInt("Timelvl3Min") + ":" + PlayerPrefs.GetInt("Timelvl3Sec");
+            textTime.text = PlayerPrefs.GetInt("Timelvl3Min") + ":" + PlayerPrefs.GetInt("Timelvl3Sec").ToString("00");
               if (PlayerPrefs.GetInt("Timelvl3Sec") == 70)
               {
                   textTime.text = "0:00";
@@ -143,7 +143,7 @@ public class EventManager : MonoBehaviour
             star1.enabled = Savelvl4Star1;
             star2.enabled = Savelvl4Star2;
             star3.enabled = Savelvl4Star3;
-            textTime.text = PlayerPrefs.GetInt("Timelvl4Min") + ":" + PlayerPrefs.GetInt("Timelvl4Sec");
+            textTime.text = PlayerPrefs.GetInt("Timelvl4Min") + ":" + PlayerPrefs.GetInt("Timelvl4Sec").ToString("00");
               if (PlayerPrefs.GetInt("Timelvl4Sec") == 70)
               {
                   textTime.text = "0:00";
@@ -165,7 +165,7 @@ public class EventManager : MonoBehaviour
               star1.enabled = false;
               star2.enabled = PlayerPrefs.GetInt("lvl5Star3") == 1 ? true : false;
               star3.enabled = false;
-              textTime.text = PlayerPrefs.GetInt("Timelvl5Min") + ":" + PlayerPrefs.GetInt("Timelvl5Sec");
+              textTime.text = PlayerPrefs.GetInt("Timelvl5Min") + ":" + PlayerPrefs.GetInt("Timelvl5Sec").ToString("00");
               if (PlayerPrefs.GetInt("Timelvl5Sec") == 70)
               {
                   textTime.text = "0:00";

@@ -25,10 +25,10 @@ public class UIMovement : MonoBehaviour {
         mousePos2LatencyTimer -= Time.deltaTime;
         if(mousePos2LatencyTimer <= 0)
         {
-            mousePos2 = mainCamera.WorldToScreenPoint(Input.mousePosition);
+            mousePos2 = Input.mousePosition;
             mousePos2LatencyTimer = 0.1f;
         }
-        mousePos = mainCamera.WorldToScreenPoint(Input.mousePosition);
+        mousePos = Input.mousePosition;
         if(down == true && mousePos != mousePos2)
         {
             transform.position = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x + mousePos.x - mousePos2.x,transform.position.y, 0), 3000 * Time.deltaTime);

@@ -259,7 +259,7 @@ public class Boss4Movement1 : MonoBehaviour {
 		} else {
 			walkTimer = Random.Range(0.1f , 1f) ;
 		}
-		if (randomRangeWalkOrRun == 0 || randomRangeWalkOrRun == 1 && !GeneralBreakMode) {
+		if ((randomRangeWalkOrRun == 0 || randomRangeWalkOrRun == 1) && !GeneralBreakMode) {
 			animator.SetTrigger("Walk");
 			walkSpeed = 7f;
 		} else {
