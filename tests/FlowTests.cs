@@ -357,8 +357,7 @@ public class FlowTests
         Host.Run(1.6f);
         Assert.Equal(fast && level != "Bonus", On(Mb.star1));
         Assert.Equal(fast && level == "Bonus", On(Mb.star2));
-        int n = System.Array.IndexOf(new[] { "Walk", "Jog", "runFaster", "marathonEnd", "Bonus" }, level) + 1;
-        Assert.Equal(On(Mb.star1), PlayerPrefs.GetInt("lvl" + n + "Star1") == 1);   // saved as shown
+        Assert.Equal(On(Mb.star1), PlayerPrefs.GetInt("lvl" + Application.loadedLevel + "Star1") == 1);   // saved as shown (level n is build index n)
         Host.Run(2.5f);
         Assert.True(On(Mb.turtle));
         Assert.Equal(fast ? "rappit" : "turtle", Mb.turtle.GetComponent<Image>().sprite.name);
