@@ -439,7 +439,7 @@ public class PlayerGettingHit : MonoBehaviour
 		if(damageTime)
 		{
 
-		    GetComponent<Rigidbody2D>().velocity = new Vector2((float)hitSide, -0.01f) * hitSpeedApplyer;
+		    GetComponent<Rigidbody2D>().velocity = new Vector2(hitSide, -0.01f) * hitSpeedApplyer;
 		    damageTimeTimer -= Time.deltaTime;
 		
 			if(damageTimeTimer <= 0f)
