@@ -27,12 +27,12 @@ public class distanceDisable160Transporter : MonoBehaviour {
         }
         if (distance < 160 && stopApplyingPerformance == false && stopApplyingTrue == false)
         {
-            foreach(transporter asd in transporters)
+            foreach(transporter childTransporter in transporters)
             {
-                if (asd.transform.parent.name == "transporterL")
+                if (childTransporter.transform.parent.name == "transporterL")
                 {
-                    asd.methodBoolStart2 = true;
-                    asd.lateStart = true;
+                    childTransporter.methodBoolStart2 = true;
+                    childTransporter.lateStart = true;
                 }
             }
             Radical.ActivateChildren(transform);
