@@ -15,8 +15,8 @@ public class BossModeBlocks : MonoBehaviour {
 	}
 
 	public void DisableBlocks () {
-		foreach (GameObject bossBlocks2 in bossBlocks) {
-			bossBlocks2.SetActive (false);
+		foreach (GameObject bossBlock in bossBlocks) {
+			bossBlock.SetActive (false);
 		}
 	}
 	void OnTriggerEnter2D (Collider2D col) {
@@ -24,8 +24,8 @@ public class BossModeBlocks : MonoBehaviour {
 			if (boss2Movement != null)
 				boss2Movement.UniversalStopMovement = false;
 			CameraMovement.bossMode = true;
-			foreach (GameObject bossBlocks2 in bossBlocks) {
-				bossBlocks2.SetActive (true);
+			foreach (GameObject bossBlock in bossBlocks) {
+				bossBlock.SetActive (true);
 			}
 		}
 	}
